@@ -1,0 +1,137 @@
+using System.Collections;
+using UnityEngine;
+
+public class ClickToStartGamePanel : UIBase
+{
+    private UIButton m_bgBtn;
+    private GameObject m_lab;
+    private UILabel m_countdown;
+    private GameObject m_cutdown;
+
+    public override void Start()
+    {
+        base.Start();
+        m_cutdown = Resources.Load("Prefabs/Road/countdownAudio") as GameObject;
+    }
+
+    public override void Show(bool isResident)
+    {
+        base.Show(isResident);
+        this.m_bgBtn.onClick.Clear();
+        m_bgBtn.onClick.Add(new EventDelegate(new EventDelegate.Callback(delegate
+        {
+            m_bgBtn.onClick.Clear();
+            m_lab.SetActive(false);
+            StartCoroutine(CutDown());
+        })));
+    }
+
+    public override void Show(bool isResident, ShowCB showCB)
+    {
+        if (this.gameObject.activeSelf)
+        {
+            return;
+        }
+        base.Show(isResident, showCB);
+        m_lab.SetActive(false);
+        m_bgBtn.onClick.Clear();
+        StartCoroutine(CutDown());
+    }
+
+    public override void Initialize()
+    {
+        m_bgBtn = this.transform.Find("bg").GetComponent<UIButton>();
+        m_lab = this.transform.Find("Label").gameObject;
+        m_countdown = this.transform.Find("CountDown").GetComponent<UILabel>();
+        
+    }
+
+    private IEnumerator CutDown()
+    {
+        int num = 3;
+        m_countdown.text = num.ToString();
+        m_countdown.transform.gameObject.SetActive(true);
+        GameObject temp = Instantiate(m_cutdown);
+        m_countdown.fontSize = 250;
+        for (int i = 0; i < num; i++)
+        {
+            while (RushGameControl.inistace.m_stop)
+            {
+                temp.GetComponent<AudioSource>().Pause();
+                yield return new WaitForEndOfFrame();
+            }
+            if (!RushGameControl.inistace.m_stop)
+            {
+                yield return new WaitForSeconds(1f);
+                temp.GetComponent<AudioSource>().UnPause();
+                m_countdown.text = (--num).ToString();
+            }
+
+        }
+        while (RushGameControl.inistace.m_stop)
+        {
+            yield return new WaitForEndOfFrame();
+        }
+        yield return new WaitForSeconds(1f);
+        Destroy(temp);
+        if (null == m_showCB)
+        {
+            RushGameControl.inistace.StartGame();
+            RushGameControl.inistace.m_ready = true;
+            if (welvabex.WelvaBexRank.getSelfGoods(AppStart.tdqq, 4567, 0) == 1)
+            {
+                m_countdown.gameObject.SetActive(false);
+                MonoSingleton<UIManager>.GetInstance.HideUI(UINameEnum.ClickToStartGamePanel, null);
+            }
+            else
+            {
+                RushGameControl.inistace.m_clickState = true;
+                m_countdown.text = string.Empty;
+                yield return new WaitForSeconds(1);
+                welvabex.WelvaBexRank.setSelfGoods(AppStart.tdqq, 4567, 1);
+                m_countdown.text = "点击屏幕左右移动来躲避障碍物";
+                m_countdown.fontSize = 50;
+                TweenScale scale = m_countdown.gameObject.AddComponent<TweenScale>();
+                scale.from = new Vector3(1, 1, 1);
+                scale.to = new Vector3(1.2f, 1.2f, 1.2f);
+                scale.style = UITweener.Style.PingPong;
+                TweenAlpha alpha = m_countdown.gameObject.AddComponent<TweenAlpha>();
+                alpha.from = 1;
+                alpha.to = 0.2f;
+                alpha.style = UITweener.Style.PingPong;
+                yield return new WaitForSeconds(5);
+                scale.enabled = false;
+                alpha.enabled = false;
+                m_countdown.GetComponent<UILabel>().color = new Color(1, 1,1,1);
+                m_countdown.transform.localScale = new Vector3(1,1,1);
+                m_countdown.gameObject.SetActive(false);
+                RushGameControl.inistace.m_clickState = false;
+                MonoSingleton<UIManager>.GetInstance.HideUI(UINameEnum.ClickToStartGamePanel, null);
+            }
+
+        }
+        else
+        {
+            m_countdown.gameObject.SetActive(false);
+            MonoSingleton<UIManager>.GetInstance.HideUI(UINameEnum.ClickToStartGamePanel);
+            RushGameControl.inistace.m_ready = true;
+            m_showCB();
+            m_showCB = null;
+        }
+    }
+
+    public override void RegistEvent()
+    {
+
+    }
+
+    public override void UnInitialize()
+    {
+
+    }
+
+    public override void UnRegistEvent()
+    {
+
+    }
+}

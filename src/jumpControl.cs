@@ -1,0 +1,10 @@
+using UnityEngine;
+using welvabex;
+
+public class jumpControl : MonoBehaviour
+{
+	void Awake()
+	{
+		GameControl.GetInstance.ReStartLxty();
+	}
+}
