@@ -2,13 +2,12 @@ using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
 using welvabex;
-using UnityEngine.UI;
 using System.Collections;
 using System.IO;
 
 public class BackgroundPanel : UIBase
 {
-    public override void Show(bool isResident, UIBase.ShowCB showCB)
+    public override void Show(bool isResident, ShowCB showCB)
     {
         base.Show(isResident, showCB);
         if (this.m_showCB != null)

@@ -11,7 +11,7 @@ public class CustomToggle : MonoBehaviour
     {
         if (m_notselecticon == null && m_selecticon == null)
         {
-            m_notselecticon = this.transform.Find("notselecticon").gameObject;
+            m_notselecticon = this.transform.Find("noselecticon").gameObject;
             m_selecticon = this.transform.Find("selecticon").gameObject;
             m_uibutton = this.transform.GetComponent<UIButton>();
         }

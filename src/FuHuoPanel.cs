@@ -8,7 +8,7 @@ public class FuHuoPanel : UIBase
     }
 
 
-    public override void Show(bool isResident, UIBase.ShowCB showCB, params object[] args)
+    public override void Show(bool isResident, ShowCB showCB, params object[] args)
     {
         base.Show(isResident, showCB,args);
         this.m_yesBtn = base.transform.Find("Rankback/YesButton").GetComponent<UIButton>();

@@ -308,8 +308,8 @@ public class GameControl : MonoSingleton<GameControl>, IInitialize
         m_rushSkinName = GetRushSkinID(name);
         Debug.Log("SkinRushChange:" + m_rushSkinName);
         string path = "Skin/Rush/" + name;
-        lygame.LyGameRank.setSelfGoods(AppStart.tdqq, RushSkin, m_rushSkinName);
-        Debug.Log("GetFuWuQi:" + lygame.LyGameRank.getSelfGoods(AppStart.tdqq, RushSkin));
+        welvabex.WelvaBexRank.setSelfGoods(AppStart.tdqq, RushSkin, m_rushSkinName);
+        Debug.Log("GetFuWuQi:" + welvabex.WelvaBexRank.getSelfGoods(AppStart.tdqq, RushSkin));
         Material skinMat = Resources.Load<Material>(path);
         if (skinMat == null)
         {
@@ -333,7 +333,7 @@ public class GameControl : MonoSingleton<GameControl>, IInitialize
         m_lxtySkinName = GetJumpSkinID(name);
 
         string path = "Skin/Jump/" + name;
-        lygame.LyGameRank.setSelfGoods(AppStart.tdqq, LxtySkin, m_lxtySkinName);
+        welvabex.WelvaBexRank.setSelfGoods(AppStart.tdqq, LxtySkin, m_lxtySkinName);
         Material skinMat = Resources.Load<Material>(path);
         if (skinMat == null)
         {
@@ -347,7 +347,7 @@ public class GameControl : MonoSingleton<GameControl>, IInitialize
         RushSkinConfig = Resources.Load("DataConfig/RushSkinConfig") as RushSkinConfig;
         string fuwuqiKey = null;
         Debug.Log(name);
-        name = lygame.LyGameRank.getSelfGoods(AppStart.tdqq, RushSkin);
+        name = welvabex.WelvaBexRank.getSelfGoods(AppStart.tdqq, RushSkin);
         Debug.Log(name);
         if (name == 0)
         {
@@ -377,7 +377,7 @@ public class GameControl : MonoSingleton<GameControl>, IInitialize
     private Material GetLxtyNormalSkin(ref int name)
     {
         string fuwuqiKey = null;
-        name = lygame.LyGameRank.getSelfGoods(AppStart.tdqq, LxtySkin);
+        name = welvabex.WelvaBexRank.getSelfGoods(AppStart.tdqq, LxtySkin);
         if (name == 0)
         {
             name = Jump_sphere00;
@@ -538,9 +538,9 @@ public class GameControl : MonoSingleton<GameControl>, IInitialize
             if (m_rushSkinState == RushSkinState.score_5000)
             {
                 m_rushSkinState = RushSkinState.score_6000;
-                lygame.LyGameRank.setSelfGoods(AppStart.tdqq, 6000, lygame.LyGameRank.getSelfGoods(AppStart.tdqq, 6000) + 1);
-                Debug.Log(lygame.LyGameRank.getSelfGoods(AppStart.tdqq, 6000));
-                if (lygame.LyGameRank.getSelfGoods(AppStart.tdqq, 6000) >= 2)
+                welvabex.WelvaBexRank.setSelfGoods(AppStart.tdqq, 6000, welvabex.WelvaBexRank.getSelfGoods(AppStart.tdqq, 6000) + 1);
+                Debug.Log(welvabex.WelvaBexRank.getSelfGoods(AppStart.tdqq, 6000));
+                if (welvabex.WelvaBexRank.getSelfGoods(AppStart.tdqq, 6000) >= 2)
                 {
                     UIManager.GetInstance.ShowUI(UINameEnum.UnLockSkinPanel, false, null, "rush", Rush_sphere06);
                 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using FluffyUnderware.Curvy;
 using FluffyUnderware.Curvy.Controllers;
-using fins;
+using DG.Tweening;
 
 /// <summary>
 /// 辅助行为——自动移动

@@ -4,7 +4,6 @@ using FluffyUnderware.Curvy;
 using FluffyUnderware.Curvy.Generator;
 using DG.Tweening;
 using welvabex;
-using welvabex.core;
 using System;
 using System.Collections.Generic;
 using UnityEngine.SceneManagement;

@@ -1,5 +1,5 @@
 using UnityEngine;
-using lygame;
+using welvabex;
 using System;
 using System.Collections.Generic;
 
@@ -25,7 +25,7 @@ public class RushMainUI : UIBase {
     public override void Show(bool isResident)
     {
         base.Show(isResident);
-        m_DiamondNum.text = LyGameRank.getSelfGoods(AppStart.tdqq, 1001, 0).ToString();
+        m_DiamondNum.text = WelvaBexRank.getSelfGoods(AppStart.tdqq, 1001, 0).ToString();
     }
 
     public override void Start()
@@ -42,7 +42,7 @@ public class RushMainUI : UIBase {
         LyAds.openAd("banner", result);
 
         EventCenter.AddListener(EGameEvent.UIMAIN_GETMONRY, () => {
-            m_DiamondNum.text = LyGameRank.getSelfGoods(AppStart.tdqq, 1001, 0).ToString();
+            m_DiamondNum.text = WelvaBexRank.getSelfGoods(AppStart.tdqq, 1001, 0).ToString();
                
         });
     }

@@ -1,5 +1,5 @@
 using UnityEngine;
-using lygame;
+using welvabex;
 
 public class SettingPanel : UITweenPosPanel {
     private UIButton m_CloseBtn;
@@ -16,7 +16,7 @@ public class SettingPanel : UITweenPosPanel {
     public override void Start()
     {
         base.Start();
-        m_GameUserInfo = LyGameRank.getSelfInfo(AppStart.tdqq);
+        m_GameUserInfo = WelvaBexRank.getSelfInfo(AppStart.tdqq);
         if (m_GameUserInfo != null)
         {
             m_Input.value = m_GameUserInfo.user_name;
@@ -66,13 +66,13 @@ public class SettingPanel : UITweenPosPanel {
                 m_info.user_name = m_Input.value;
                 m_info.sex = m_man.value ? 0 : 1;
                 m_info.head_id = m_man.value ? "0" : "1";
-                LyGameRank.submitUserInfo(AppStart.tdqq, m_info, (retcode) => {
-                    if (retcode == LyGameRank.SubmitUserInfoCallback_retcode.RET_SUCCESS)
+                WelvaBexRank.submitUserInfo(AppStart.tdqq, m_info, (retcode) => {
+                    if (retcode == WelvaBexRank.SubmitUserInfoCallback_retcode.RET_SUCCESS)
                     {
                         Debug.Log("提交成功");
                         LyGames.showToast("提交成功");
                     }
-                    else if (retcode == LyGameRank.SubmitUserInfoCallback_retcode.RET_FAIL)
+                    else if (retcode == WelvaBexRank.SubmitUserInfoCallback_retcode.RET_FAIL)
                     {
                         Debug.Log("提交失败");
                     }

@@ -1,5 +1,5 @@
 using UnityEngine;
-using lygame;
+using welvabex;
 using System.Collections.Generic;
 
 public class SignPanel : UITweenPosPanel {
@@ -62,25 +62,25 @@ public class SignPanel : UITweenPosPanel {
                         switch(day)
                         {
                             case 1: 
-                                LyGameRank.addSelfGoods(AppStart.tdqq, 1001, 30, 0);
+                                WelvaBexRank.addSelfGoods(AppStart.tdqq, 1001, 30, 0);
                                 break;
                             case 2:
-                                LyGameRank.addSelfGoods(AppStart.tdqq, 1001, 50, 0);
+                                WelvaBexRank.addSelfGoods(AppStart.tdqq, 1001, 50, 0);
                                 break;
                             case 3:
-                                LyGameRank.addSelfGoods(AppStart.tdqq, 1001, 80, 0);
+                                WelvaBexRank.addSelfGoods(AppStart.tdqq, 1001, 80, 0);
                                 break;
                             case 4:
-                                LyGameRank.addSelfGoods(AppStart.tdqq, 1001, 100, 0);
+                                WelvaBexRank.addSelfGoods(AppStart.tdqq, 1001, 100, 0);
                                 break;
                             case 5:
-                                LyGameRank.addSelfGoods(AppStart.tdqq, 1001, 120, 0);
+                                WelvaBexRank.addSelfGoods(AppStart.tdqq, 1001, 120, 0);
                                 break;
                             case 6:
-                                LyGameRank.addSelfGoods(AppStart.tdqq, 1001, 150, 0);
+                                WelvaBexRank.addSelfGoods(AppStart.tdqq, 1001, 150, 0);
                                 break;
                             case 7:
-                                LyGameRank.addSelfGoods(AppStart.tdqq, 1001, 180, 0);
+                                WelvaBexRank.addSelfGoods(AppStart.tdqq, 1001, 180, 0);
                                 break;
                            default:
                                 break;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 public delegate void ShowCB();
 public delegate void HideCB();

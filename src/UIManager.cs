@@ -101,7 +101,7 @@ public class UIManager : MonoSingleton<UIManager>,IInitialize {
         return uiBase;
     }
 
-    public UIBase ShowUI(UINameEnum uiNameEnum,bool isResident)
+    public UIBase ShowUI(UINameEnum uiNameEnum,bool isResident = false)
     {
         if(uiNameEnum == UINameEnum.None)
         {

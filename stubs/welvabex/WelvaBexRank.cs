@@ -1,0 +1,122 @@
+// Stand-in for the welvabex platform SDK (ads, analytics, ranking server, store, daily sign): the maker's SDK
+// and its servers can't be had here. This part is the ranking server and the goods store, kept in memory
+// for the run: goods per (game id, goods id), user info per game id, submitted scores per ranking id.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+
+namespace welvabex
+{
+    public class WelvaBexRank
+    {
+        public enum SubmitUserInfoCallback_retcode
+        {
+            RET_SUCCESS,
+            RET_FAIL,
+            RET_NETWORK_ERROR
+        }
+
+        private static Dictionary<string, int> goods = new Dictionary<string, int>();
+        private static Dictionary<string, GameUserInfo> users = new Dictionary<string, GameUserInfo>();
+        private static Dictionary<string, List<GameRankUserInfo>> scores = new Dictionary<string, List<GameRankUserInfo>>();
+        // The user info submitted last, under any game id: the one player on this phone, named on its rank rows.
+        private static GameUserInfo lastUser;
+
+        private static string Key(string gameId, int goodsId)
+        {
+            return gameId + "/" + goodsId;
+        }
+
+        // defaultValue is what an unset goods id holds.
+        public static int getSelfGoods(string gameId, int goodsId, int defaultValue = 0)
+        {
+            int value;
+            return goods.TryGetValue(Key(gameId, goodsId), out value) ? value : defaultValue;
+        }
+
+        public static void setSelfGoods(string gameId, int goodsId, int value)
+        {
+            goods[Key(gameId, goodsId)] = value;
+        }
+
+        public static void addSelfGoods(string gameId, int goodsId, int num, int flag = 0)
+        {
+            setSelfGoods(gameId, goodsId, getSelfGoods(gameId, goodsId) + num);
+        }
+
+        public static void useSelfGoods(string gameId, int goodsId, int num, int flag = 0)
+        {
+            setSelfGoods(gameId, goodsId, getSelfGoods(gameId, goodsId) - num);
+        }
+
+        public static void submitUserInfo(string gameId, GameUserInfo info, Action<SubmitUserInfoCallback_retcode> callback)
+        {
+            lastUser = new GameUserInfo() { user_name = info.user_name, sex = info.sex, head_id = info.head_id };
+            users[gameId] = lastUser;
+            callback?.Invoke(SubmitUserInfoCallback_retcode.RET_SUCCESS);
+        }
+
+        // Never null: name "", sex 0, head_id "0" until submitted; score is the best submitted under this id, "" when none.
+        public static GameUserInfo getSelfInfo(string gameId)
+        {
+            GameUserInfo info = new GameUserInfo();
+            GameUserInfo stored;
+            if (users.TryGetValue(gameId, out stored))
+            {
+                info.user_name = stored.user_name;
+                info.sex = stored.sex;
+                info.head_id = stored.head_id;
+            }
+            info.score = getSelfRankScore(gameId, "week");
+            return info;
+        }
+
+        public static void submitRankScore(string rankId, string score, Action<int> callback)
+        {
+            GameUserInfo user = users.ContainsKey(rankId) ? users[rankId] : lastUser ?? new GameUserInfo();
+            if (!scores.ContainsKey(rankId))
+            {
+                scores[rankId] = new List<GameRankUserInfo>();
+            }
+            scores[rankId].Add(new GameRankUserInfo() { score = score, user_name = user.user_name, head_id = user.head_id });
+            callback?.Invoke(0);
+        }
+
+        private static double Value(string score)
+        {
+            double value;
+            return double.TryParse(score, NumberStyles.Float, CultureInfo.InvariantCulture, out value) ? value : double.MinValue;
+        }
+
+        // Best first; equal scores keep the order they came in (OrderByDescending is stable).
+        private static List<GameRankUserInfo> Sorted(string rankId)
+        {
+            List<GameRankUserInfo> rows;
+            return scores.TryGetValue(rankId, out rows) ? rows.OrderByDescending(r => Value(r.score)).ToList() : new List<GameRankUserInfo>();
+        }
+
+        public static List<GameRankUserInfo> getRankInfo(string rankId, string period)
+        {
+            List<GameRankUserInfo> list = new List<GameRankUserInfo>();
+            List<GameRankUserInfo> rows = Sorted(rankId);
+            for (int i = 0; i < rows.Count; i++)
+            {
+                list.Add(new GameRankUserInfo() { rank_id = i + 1, user_name = rows[i].user_name, score = rows[i].score, head_id = rows[i].head_id });
+            }
+            return list;
+        }
+
+        // Every row is this player's, so their best row is the first: rank 1, or -1 when nothing was submitted.
+        public static int getSelfRankId(string rankId, string period)
+        {
+            return Sorted(rankId).Count > 0 ? 1 : -1;
+        }
+
+        public static string getSelfRankScore(string rankId, string period)
+        {
+            List<GameRankUserInfo> rows = Sorted(rankId);
+            return rows.Count > 0 ? rows[0].score : "";
+        }
+    }
+}
