@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 
 /// <summary>Runs the console player in its own process, as a person would, and returns what it printed.</summary>
 public static class PlayerRun
@@ -23,5 +26,11 @@ public static class PlayerRun
             p.WaitForExit();
             return output;
         }
+    }
+
+    /// <summary>What each `look` printed, in order: from its "scene" line up to the next one.</summary>
+    public static List<string> Screens(string output)
+    {
+        return Regex.Split(output, "(?m)^(?=scene )").Where(s => s.Contains("\npanel ")).ToList();
     }
 }
