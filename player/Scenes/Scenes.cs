@@ -43,8 +43,14 @@ public static partial class Scenes
         Make("ToAppStart", null, typeof(ToAppStart)).SetActive(true);
     }
 
+    /// <summary>The start, under the splash that fades out (loading) while the logo shows.</summary>
     private static void AppStart()
     {
+        GameObject splash = Make("loading", null, typeof(loading));
+        GameObject texture = Make("Texture", splash.transform, typeof(UITexture), typeof(TweenAlpha));
+        texture.GetComponent<TweenAlpha>().to = 0;
+        splash.GetComponent<loading>().m_test = texture.GetComponent<UITexture>();
+        splash.SetActive(true);
         Make("AppStart", null, typeof(global::AppStart)).SetActive(true);
     }
 }

@@ -54,7 +54,6 @@ public class UIWidget : MonoBehaviour
 {
     [SerializeField] protected Color mColor = new Color(1f, 1f, 1f, 1f);
     [SerializeField] protected int mWidth = 100;
-    [SerializeField] protected int mHeight = 100;
 
     public Color color
     {
@@ -72,12 +71,6 @@ public class UIWidget : MonoBehaviour
     {
         get { return mWidth; }
         set { mWidth = value; }
-    }
-
-    public int height
-    {
-        get { return mHeight; }
-        set { mHeight = value; }
     }
 
     /// <summary>Always null: no panel batches widgets into draw calls here.</summary>

@@ -22,11 +22,6 @@ public abstract class UITweener : MonoBehaviour
     private float mFactor;
     private float mDirection = 1f;
 
-    public float tweenFactor
-    {
-        get { return mFactor; }
-    }
-
     public void AddOnFinished(EventDelegate.Callback del)
     {
         onFinished.Add(new EventDelegate(del));

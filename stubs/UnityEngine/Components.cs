@@ -84,11 +84,6 @@ namespace UnityEngine
                 m_instanced = true;
             }
         }
-
-        public Material sharedMaterial
-        {
-            get { return m_Material; }
-        }
     }
 
     public class SpriteRenderer : Renderer
@@ -187,9 +182,7 @@ namespace UnityEngine
     public enum ForceMode
     {
         Force,
-        Acceleration,
-        Impulse,
-        VelocityChange
+        Impulse
     }
 
     /// <summary>Keeps velocity and flags; AddForce changes the velocity; nothing moves by itself.</summary>
@@ -207,21 +200,7 @@ namespace UnityEngine
 
         public void AddForce(Vector3 force, ForceMode mode)
         {
-            switch (mode)
-            {
-                case ForceMode.Impulse:
-                    velocity = velocity + force / mass;
-                    break;
-                case ForceMode.VelocityChange:
-                    velocity = velocity + force;
-                    break;
-                case ForceMode.Acceleration:
-                    velocity = velocity + force * Time.deltaTime;
-                    break;
-                default:
-                    velocity = velocity + force * Time.deltaTime / mass;
-                    break;
-            }
+            velocity = velocity + (mode == ForceMode.Impulse ? force : force * Time.deltaTime) / mass;
         }
     }
 

@@ -544,7 +544,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get { return Host.FrameTime; } }
-        public static float fixedDeltaTime { get { return Host.FrameTime; } }
         public static float time { get { return (float)(Host.s_frame * (double)Host.FrameTime); } }
         public static int frameCount { get { return Host.s_frame; } }
         public static float timeSinceLevelLoad { get { return time - Host.s_levelLoadTime; } }
@@ -566,7 +565,6 @@ namespace UnityEngine
         public static Vector3 mousePosition;
 
         public static bool GetMouseButtonDown(int button) { return button == 0 && s_down; }
-        public static bool GetMouseButton(int button) { return button == 0 && s_held; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && s_up; }
         public static bool GetKeyDown(KeyCode key) { return s_keys.Contains(key); }
 

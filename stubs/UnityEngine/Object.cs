@@ -575,11 +575,6 @@ namespace UnityEngine
             return Host.StartCoroutine(this, routine);
         }
 
-        public void StopAllCoroutines()
-        {
-            Host.StopCoroutines(this);
-        }
-
         public void Invoke(string methodName, float time)
         {
             Host.Invoke(this, methodName, time);
