@@ -197,9 +197,7 @@ public static class Program
         foreach (UIBase panel in UnityEngine.Object.FindObjectsOfType<UIBase>())
         {
             screen.AppendLine("panel " + panel.name.Replace("(Clone)", ""));
-            List<Component> widgets = new List<Component>();
-            widgets.AddRange(panel.GetComponentsInChildren<Component>());
-            foreach (Component w in widgets)
+            foreach (Component w in panel.GetComponentsInChildren<Component>())
             {
                 if (w is Behaviour && !((Behaviour)w).enabled)
                 {

@@ -271,7 +271,7 @@ namespace DG.Tweening
             return new Tweener(() => start = target.position.y, f =>
             {
                 Vector3 p = target.position;
-                p.y = Snap(start + (endValue - start) * f, snapping);
+                p.y = start + (endValue - start) * f;
                 target.position = p;
             }, duration, target);
         }
@@ -282,14 +282,9 @@ namespace DG.Tweening
             return new Tweener(() => start = target.localPosition.x, f =>
             {
                 Vector3 p = target.localPosition;
-                p.x = Snap(start + (endValue - start) * f, snapping);
+                p.x = start + (endValue - start) * f;
                 target.localPosition = p;
             }, duration, target);
-        }
-
-        private static float Snap(float v, bool snapping)
-        {
-            return snapping ? (float)Math.Round(v) : v;
         }
     }
 }

@@ -141,9 +141,6 @@ public class UIButton : MonoBehaviour
 
 public class UIToggle : MonoBehaviour
 {
-    // Toggles that have been enabled, as NGUI's UIToggle.list; a group is looked up among the live ones.
-    private static readonly List<UIToggle> mAll = new List<UIToggle>();
-
     /// <summary>Toggles sharing a non-zero group are exclusive: turning one on turns the others off.</summary>
     public int group = 0;
     public List<EventDelegate> onChange = new List<EventDelegate>();
@@ -162,10 +159,9 @@ public class UIToggle : MonoBehaviour
             // Only a live toggle (enabled, in the scene) switches its group: not a prefab being loaded.
             if (value && group != 0 && isActiveAndEnabled)
             {
-                mAll.RemoveAll(t => t == null);
-                foreach (UIToggle other in mAll.ToArray())
+                foreach (UIToggle other in FindObjectsOfType<UIToggle>())
                 {
-                    if (other != this && other.group == group && other.isActiveAndEnabled)
+                    if (other != this && other.group == group && other.enabled)
                     {
                         other.value = false;
                     }
@@ -182,19 +178,6 @@ public class UIToggle : MonoBehaviour
         {
             value = group != 0 ? true : !value;
         }
-    }
-
-    private void OnEnable()
-    {
-        if (!mAll.Contains(this))
-        {
-            mAll.Add(this);
-        }
-    }
-
-    private void OnDestroy()
-    {
-        mAll.Remove(this);
     }
 }
 
@@ -248,12 +231,7 @@ public class UIWrapContent : MonoBehaviour
         WrapContent();
     }
 
-    private void Start()
-    {
-        WrapContent();
-    }
-
-    public void WrapContent()
+    private void WrapContent()
     {
         if (onInitializeItem == null)
         {

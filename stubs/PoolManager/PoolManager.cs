@@ -31,15 +31,6 @@ namespace PathologicalGames
         {
             pools[pool.poolName] = pool;
         }
-
-        internal void Remove(SpawnPool pool)
-        {
-            SpawnPool p;
-            if (pools.TryGetValue(pool.poolName, out p) && p == pool)
-            {
-                pools.Remove(pool.poolName);
-            }
-        }
     }
 
     public class SpawnPool : MonoBehaviour
@@ -50,11 +41,6 @@ namespace PathologicalGames
         private void Awake()
         {
             PoolManager.Pools.Add(this);
-        }
-
-        private void OnDestroy()
-        {
-            PoolManager.Pools.Remove(this);
         }
 
         public Transform Spawn(string prefabName, Vector3 pos, Quaternion rot)

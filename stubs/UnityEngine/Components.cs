@@ -64,8 +64,6 @@ namespace UnityEngine
         private Material m_Material;
         private bool m_instanced;
 
-        public bool enabled = true;
-
         /// <summary>The renderer's own copy of its material, made on first use, as in Unity.</summary>
         public Material material
         {
@@ -216,16 +214,13 @@ namespace UnityEngine
 
     public class Collision
     {
-        private Collider m_collider;
         private GameObject m_gameObject;
 
-        internal Collision(Collider collider, GameObject gameObject)
+        internal Collision(GameObject gameObject)
         {
-            m_collider = collider;
             m_gameObject = gameObject;
         }
 
-        public Collider collider { get { return m_collider; } }
         public GameObject gameObject { get { return m_gameObject; } }
         public Transform transform { get { return m_gameObject.transform; } }
     }

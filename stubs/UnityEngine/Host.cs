@@ -174,7 +174,7 @@ namespace UnityEngine
         }
 
         /// <summary>Calls a message by name, private or public, as Unity does; an exception is printed and the frame goes on.</summary>
-        public static void Send(Component target, string message, object arg = null)
+        internal static void Send(Component target, string message, object arg = null)
         {
             MethodInfo m = FindMessage(target.GetType(), message, arg == null ? null : arg.GetType());
             if (m == null)
@@ -514,7 +514,7 @@ namespace UnityEngine
                 targets.Add(body.gameObject);
             }
             Rigidbody otherBody = FindBody(other.transform);
-            object arg = trigger ? (object)other : new Collision(other, (object)otherBody != null ? otherBody.gameObject : other.gameObject);
+            object arg = trigger ? (object)other : new Collision((object)otherBody != null ? otherBody.gameObject : other.gameObject);
             foreach (GameObject go in targets)
             {
                 foreach (Component c in go.m_components.ToArray())

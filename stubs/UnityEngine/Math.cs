@@ -156,17 +156,12 @@ namespace UnityEngine
 
         public static Quaternion LookRotation(Vector3 forward)
         {
-            return LookRotation(forward, Vector3.up);
-        }
-
-        public static Quaternion LookRotation(Vector3 forward, Vector3 up)
-        {
             Vector3 f = forward.normalized;
             if (f.magnitude < 1e-5f)
             {
                 return identity;
             }
-            Vector3 r = Vector3.Cross(up, f).normalized;
+            Vector3 r = Vector3.Cross(Vector3.up, f).normalized;
             if (r.magnitude < 1e-5f)
             {
                 r = Vector3.Cross(Vector3.forward, f).normalized;

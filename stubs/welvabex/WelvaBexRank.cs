@@ -1,6 +1,6 @@
 // Stand-in for the welvabex platform SDK (ads, analytics, ranking server, store, daily sign): the maker's SDK
 // and its servers can't be had here. This part is the ranking server and the goods store, kept in memory
-// for the run: goods per (game id, goods id), user info per game id, submitted scores per ranking id.
+// for the run: goods per (game id, goods id), the phone's one user, submitted scores per ranking id.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -18,10 +18,9 @@ namespace welvabex
         }
 
         private static Dictionary<string, int> goods = new Dictionary<string, int>();
-        private static Dictionary<string, GameUserInfo> users = new Dictionary<string, GameUserInfo>();
         private static Dictionary<string, List<GameRankUserInfo>> scores = new Dictionary<string, List<GameRankUserInfo>>();
-        // The user info submitted last, under any game id: the one player on this phone, named on its rank rows.
-        private static GameUserInfo lastUser;
+        // The one player on this phone, as last submitted, named on its rank rows.
+        private static GameUserInfo user = new GameUserInfo();
 
         private static string Key(string gameId, int goodsId)
         {
@@ -52,29 +51,18 @@ namespace welvabex
 
         public static void submitUserInfo(string gameId, GameUserInfo info, Action<SubmitUserInfoCallback_retcode> callback)
         {
-            lastUser = new GameUserInfo() { user_name = info.user_name, sex = info.sex, head_id = info.head_id };
-            users[gameId] = lastUser;
+            user = new GameUserInfo() { user_name = info.user_name, sex = info.sex, head_id = info.head_id };
             callback?.Invoke(SubmitUserInfoCallback_retcode.RET_SUCCESS);
         }
 
         // Never null: name "", sex 0, head_id "0" until submitted; score is the best submitted under this id, "" when none.
         public static GameUserInfo getSelfInfo(string gameId)
         {
-            GameUserInfo info = new GameUserInfo();
-            GameUserInfo stored;
-            if (users.TryGetValue(gameId, out stored))
-            {
-                info.user_name = stored.user_name;
-                info.sex = stored.sex;
-                info.head_id = stored.head_id;
-            }
-            info.score = getSelfRankScore(gameId, "week");
-            return info;
+            return new GameUserInfo() { user_name = user.user_name, sex = user.sex, head_id = user.head_id, score = getSelfRankScore(gameId, "week") };
         }
 
         public static void submitRankScore(string rankId, string score, Action<int> callback)
         {
-            GameUserInfo user = users.ContainsKey(rankId) ? users[rankId] : lastUser ?? new GameUserInfo();
             if (!scores.ContainsKey(rankId))
             {
                 scores[rankId] = new List<GameRankUserInfo>();
