@@ -230,6 +230,7 @@ public class BackgroundPanel : UIBase
         this.m_skinButton.gameObject.GetComponent<CustomToggle>().SetNotActivity();
         this.m_helpButton.gameObject.GetComponent<CustomToggle>().SetNotActivity();
         this.m_setButton.gameObject.GetComponent<CustomToggle>().SetNotActivity();
+        this.m_lastTab = null;
         this.MaskHide();
         this.AddMoney();
     }

@@ -43,7 +43,7 @@ public class MenuTests
         {
             commands.AddRange(new[] { "click " + tab + "/icon", "wait 0.2", "look" });
         }
-        commands.AddRange(new[] { "click SettingPanel/closeBtn", "wait 0.2", "look" });
+        commands.AddRange(new[] { "click SettingPanel/closeBtn", "wait 0.2", "look", "click setButton/icon", "wait 0.2", "look" });
         List<string> screens = Menu(commands.ToArray());
         for (int i = 0; i < 5; i++)
         {
@@ -56,6 +56,7 @@ public class MenuTests
         Assert.Contains("label StartPanel/Masonry/Num: 30", screens[5]);
         Assert.DoesNotContain("selecticon:", screens[5].Replace("noselecticon", ""));
         Assert.Single(Regex.Matches(screens[5], "\npanel "));
+        Assert.Contains("setButton/icon/selecticon", screens[6]);
     }
 
     [Fact]
