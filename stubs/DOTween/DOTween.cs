@@ -144,7 +144,6 @@ namespace DG.Tweening
         {
             if (runner == null)
             {
-                tweens.Clear();
                 GameObject go = new GameObject("[DOTween]");
                 UnityEngine.Object.DontDestroyOnLoad(go);
                 runner = go.AddComponent<DOTweenComponent>();
@@ -174,8 +173,13 @@ namespace DG.Tweening
 
         public static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
         {
+            return To(getter, setter, endValue, duration, null);
+        }
+
+        internal static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration, object target)
+        {
             float start = 0f;
-            return new Tweener(() => start = getter(), f => setter(start + (endValue - start) * f), duration, null);
+            return new Tweener(() => start = getter(), f => setter(Mathf.Lerp(start, endValue, f)), duration, target);
         }
 
         public static Tweener To(DOGetter<Color> getter, DOSetter<Color> setter, Color endValue, float duration)
@@ -189,22 +193,15 @@ namespace DG.Tweening
             return new Sequence();
         }
 
-        public static int Kill(object target, bool complete = false)
+        public static void Kill(object target, bool complete = false)
         {
-            int n = 0;
-            foreach (Tween t in tweens.ToArray())
+            foreach (Tween t in tweens)
             {
-                if (!t.killed && target != null && t.target == target)
+                if (target != null && t.target == target)
                 {
-                    if (complete)
-                    {
-                        t.Complete();
-                    }
                     t.killed = true;
-                    n++;
                 }
             }
-            return n;
         }
     }
 
@@ -267,24 +264,14 @@ namespace DG.Tweening
 
         public static Tweener DOMoveY(this Transform target, float endValue, float duration, bool snapping)
         {
-            float start = 0f;
-            return new Tweener(() => start = target.position.y, f =>
-            {
-                Vector3 p = target.position;
-                p.y = start + (endValue - start) * f;
-                target.position = p;
-            }, duration, target);
+            return DOTween.To(() => target.position.y,
+                y => target.position = new Vector3(target.position.x, y, target.position.z), endValue, duration, target);
         }
 
         public static Tweener DOLocalMoveX(this Transform target, float endValue, float duration, bool snapping)
         {
-            float start = 0f;
-            return new Tweener(() => start = target.localPosition.x, f =>
-            {
-                Vector3 p = target.localPosition;
-                p.x = start + (endValue - start) * f;
-                target.localPosition = p;
-            }, duration, target);
+            return DOTween.To(() => target.localPosition.x,
+                x => target.localPosition = new Vector3(x, target.localPosition.y, target.localPosition.z), endValue, duration, target);
         }
     }
 }

@@ -47,7 +47,7 @@ public class EventDelegate
 /// <summary>A batched draw call of a panel; nothing is batched here, so widgets never have one.</summary>
 public class UIDrawCall : MonoBehaviour
 {
-    public int renderQueue = 3000;
+    public int renderQueue;
 }
 
 public class UIWidget : MonoBehaviour
@@ -206,11 +206,6 @@ public class UISlider : MonoBehaviour
 
 /// <summary>Lays out its children in NGUI; here it only marks the parent of list items.</summary>
 public class UIGrid : MonoBehaviour
-{
-}
-
-/// <summary>The root of the UI tree; nothing is scaled here.</summary>
-public class UIRoot : MonoBehaviour
 {
 }
 

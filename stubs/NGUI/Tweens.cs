@@ -17,7 +17,7 @@ public abstract class UITweener : MonoBehaviour
 
     public Style style = Style.Once;
     public float duration = 1f;
-    public List<EventDelegate> onFinished = new List<EventDelegate>();
+    private List<EventDelegate> onFinished = new List<EventDelegate>();
 
     private float mFactor;
     private float mDirection = 1f;
@@ -60,7 +60,7 @@ public abstract class UITweener : MonoBehaviour
             }
         }
 
-        if (style == Style.Once && (duration <= 0f || mFactor >= 1f))
+        if (style == Style.Once && mFactor >= 1f)
         {
             mFactor = 1f;
             Sample(1f);
@@ -84,7 +84,7 @@ public class TweenPosition : UITweener
 
     protected override void Sample(float f)
     {
-        transform.localPosition = from * (1f - f) + to * f;
+        transform.localPosition = Vector3.Lerp(from, to, f);
     }
 }
 
@@ -95,7 +95,7 @@ public class TweenScale : UITweener
 
     protected override void Sample(float f)
     {
-        transform.localScale = from * (1f - f) + to * f;
+        transform.localScale = Vector3.Lerp(from, to, f);
     }
 }
 
@@ -110,7 +110,7 @@ public class TweenAlpha : UITweener
         UIWidget widget = GetComponent<UIWidget>();
         if (widget != null)
         {
-            widget.alpha = from * (1f - f) + to * f;
+            widget.alpha = Mathf.Lerp(from, to, f);
         }
     }
 }

@@ -221,7 +221,6 @@ namespace UnityEngine
             m_gameObject = gameObject;
         }
 
-        public GameObject gameObject { get { return m_gameObject; } }
         public Transform transform { get { return m_gameObject.transform; } }
     }
 

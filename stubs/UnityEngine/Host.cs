@@ -117,7 +117,7 @@ namespace UnityEngine
             SendAll("LateUpdate");
             foreach (KeyValuePair<float, Object> d in s_destroys.ToArray())
             {
-                if (d.Key <= Time.time + 1e-4f)
+                if (Due(d.Key))
                 {
                     s_destroys.Remove(d);
                     DestroyNow(d.Value);
@@ -246,7 +246,7 @@ namespace UnityEngine
             }
             else if (was && !now)
             {
-                SleepTree(go, true);
+                SleepTree(go);
             }
         }
 
@@ -270,12 +270,8 @@ namespace UnityEngine
         }
 
         /// <summary>OnDisable and coroutines stopped under an object that was active (its own flag may have just gone off).</summary>
-        private static void SleepTree(GameObject go, bool changed)
+        private static void SleepTree(GameObject go)
         {
-            if (!go.m_activeSelf && !changed)
-            {
-                return;
-            }
             foreach (Component c in go.m_components.ToArray())
             {
                 Behaviour b = c as Behaviour;
@@ -290,7 +286,10 @@ namespace UnityEngine
             }
             foreach (Transform child in go.transform.m_children.ToArray())
             {
-                SleepTree(child.gameObject, false);
+                if (child.gameObject.m_activeSelf)
+                {
+                    SleepTree(child.gameObject);
+                }
             }
         }
 
@@ -310,7 +309,7 @@ namespace UnityEngine
             {
                 if (go.activeInHierarchy)
                 {
-                    SleepTree(go, false);
+                    SleepTree(go);
                 }
                 if ((object)go.transform.parent != null)
                 {
@@ -338,9 +337,7 @@ namespace UnityEngine
                 }
                 c.m_destroyed = true;
                 c.gameObject.m_components.Remove(c);
-                return;
             }
-            obj.m_destroyed = true;
         }
 
         private static void Obliterate(GameObject go)
@@ -433,15 +430,11 @@ namespace UnityEngine
             object wait = co.m_wait;
             if (wait is WaitForSeconds)
             {
-                return Time.time + 1e-4f >= co.m_until;
+                return Due(co.m_until);
             }
             if (wait is AsyncOperation)
             {
                 return ((AsyncOperation)wait).isDone;
-            }
-            if (wait is Coroutine)
-            {
-                return ((Coroutine)wait).m_done;
             }
             return s_frame > co.m_frame;
         }
@@ -450,10 +443,6 @@ namespace UnityEngine
         {
             foreach (Coroutine co in s_coroutines.ToArray())
             {
-                if (!co.m_done && (co.m_owner.m_destroyed || !co.m_owner.gameObject.activeInHierarchy))
-                {
-                    co.m_done = true;
-                }
                 if (!co.m_done && Ready(co))
                 {
                     Advance(co);
@@ -462,7 +451,7 @@ namespace UnityEngine
             s_coroutines.RemoveAll(co => co.m_done);
             foreach (InvokeCall call in s_invokes.ToArray())
             {
-                if (call.time <= Time.time + 1e-4f)
+                if (Due(call.time))
                 {
                     s_invokes.Remove(call);
                     if (!call.target.m_destroyed)
@@ -471,6 +460,12 @@ namespace UnityEngine
                     }
                 }
             }
+        }
+
+        // A time is due in the frame that reaches it, float rounding aside.
+        private static bool Due(float time)
+        {
+            return time <= Time.time + 1e-4f;
         }
 
         internal static void Invoke(MonoBehaviour target, string method, float time)
@@ -711,7 +706,7 @@ namespace UnityEngine
     }
 
     /// <summary>No network here: done at once, with no texture.</summary>
-    public class WWW : CustomYieldInstruction
+    public class WWW
     {
         public WWW(string url)
         {
@@ -719,7 +714,6 @@ namespace UnityEngine
 
         public bool isDone { get { return true; } }
         public Texture2D texture { get { return null; } }
-        public override bool keepWaiting { get { return false; } }
     }
 }
 

@@ -197,14 +197,7 @@ namespace UnityEngine
 
         public T GetComponent<T>()
         {
-            foreach (Component c in m_components)
-            {
-                if (c is T && !c.m_destroyed)
-                {
-                    return (T)(object)c;
-                }
-            }
-            return default(T);
+            return (T)(object)GetComponent(typeof(T));
         }
 
         public Component GetComponent(Type type)
@@ -286,20 +279,11 @@ namespace UnityEngine
 
         public static GameObject Find(string name)
         {
-            string[] parts = name.TrimStart('/').Split(new char[] { '/' }, 2);
             foreach (GameObject go in Host.Objects)
             {
-                if (go.name == parts[0] && go.activeInHierarchy)
+                if (go.name == name && go.activeInHierarchy)
                 {
-                    if (parts.Length == 1)
-                    {
-                        return go;
-                    }
-                    Transform t = go.transform.Find(parts[1]);
-                    if ((object)t != null && t.gameObject.activeInHierarchy)
-                    {
-                        return t.gameObject;
-                    }
+                    return go;
                 }
             }
             return null;
@@ -335,7 +319,6 @@ namespace UnityEngine
         public string tag
         {
             get { return m_gameObject.tag; }
-            set { m_gameObject.tag = value; }
         }
 
         public bool CompareTag(string tag)

@@ -13,8 +13,7 @@ namespace welvabex
         public enum SubmitUserInfoCallback_retcode
         {
             RET_SUCCESS,
-            RET_FAIL,
-            RET_NETWORK_ERROR
+            RET_FAIL
         }
 
         private static Dictionary<string, int> goods = new Dictionary<string, int>();
@@ -98,7 +97,7 @@ namespace welvabex
         // Every row is this player's, so their best row is the first: rank 1, or -1 when nothing was submitted.
         public static int getSelfRankId(string rankId, string period)
         {
-            return Sorted(rankId).Count > 0 ? 1 : -1;
+            return scores.ContainsKey(rankId) ? 1 : -1;
         }
 
         public static string getSelfRankScore(string rankId, string period)
