@@ -36,12 +36,49 @@ public class JumpTests
     }
 
     [Fact]
-    public void TapJumpsTwiceNotAThirdTimeAndAPressOnTheUiDoesNotJump()
+    public void ThreeTapsJumpTwiceTheBallLandsAndJumpsTwiceAgainButAPressOnTheUiDoesNotJump()
     {
-        string output = Play("click StopButton", "click ContinueButton", "look", "tap", "tap", "tap", "look");
+        string[] taps = { "tap", "tap", "tap", "wait 1" };
+        string output = Play(new[] { "click StopButton", "click ContinueButton", "look" }.Concat(taps).Concat(taps).Concat(taps).Append("look").ToArray());
         string[] parts = output.Split("scene JumpyBallScene\n");
         Assert.Equal(0, Count(parts[1], "sound: jump"));
-        Assert.Equal(2, Count(parts[2], "sound: jump"));
+        Assert.Equal(6, Count(parts[2], "sound: jump"));
+    }
+
+    [Fact]
+    public void ARunThatJumpsAndEntersEachNextHelixGoesOnForThirtySeconds()
+    {
+        List<string> commands = new List<string> { "touch Ball FirstHelix" };
+        foreach (string helix in new[] { "HelixNormal", "HelixNormal[1]", "HelixNormal[2]" })
+        {
+            commands.AddRange(Enumerable.Repeat("tap", 200));
+            commands.Add("touch Ball " + helix);
+        }
+        commands.AddRange(Enumerable.Repeat("tap", 200));
+        commands.Add("look");
+        string output = Play(commands.ToArray());
+        Assert.Contains("panel RollballStop\nlabel Score: 32\n", PlayerRun.Screens(output)[0]);
+        Assert.DoesNotContain("ad: level_fail", output);
+    }
+
+    [Fact]
+    public void AJumpBoardThrowsTheBallUpItLandsAndJumpsAgain()
+    {
+        string output = Play("touch Ball FirstHelix", "touch Ball HelixNormal", "touch Ball HelixNormal[1]", "touch Ball HelixNormal[2]", "touch Ball JumpBoard",
+            "wait 2", "tap", "tap", "tap");
+        Assert.Equal(3, Count(output, "sound: jump"));
+    }
+
+    [Fact]
+    public void ARevivedBallLandsAndWhereTheHelixHasCollapsedItFallsAndTheGameEnds()
+    {
+        string[] commands = { "wait 3", "click closeBtn", "days 1", "click signButton/icon", "click closeBtn", "click startjumpButton", "wait 1.5",
+            "tap", "tap", "touch Ball #Triangle", "click YesButton", "wait 0.5", "tap", "wait 16", "look" };
+        string output = PlayerRun.Run("AppStart", commands);
+        Assert.Equal(3, Count(output, "sound: jump"));
+        Assert.Contains("event: helix_relive\n", output);
+        Assert.Contains("panel RollballScore\n", PlayerRun.Screens(output)[0]);
+        Assert.DoesNotContain("panel FuHuoPanel", PlayerRun.Screens(output)[0]);
     }
 
     [Fact]

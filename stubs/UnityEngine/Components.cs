@@ -1,6 +1,7 @@
 // Stand-in for Unity's built-in components and assets (Renderer, Material, AudioSource, Rigidbody, Collider,
-// Camera, Animator, ScriptableObject, Physics): Unity can't be had here. Plain: no renderer, no physics
-// solver, no audio device. They keep their values; sounds print `sound: CLIP` when heard.
+// Camera, Animator, ScriptableObject, Physics): Unity can't be had here. Plain: no renderer, no audio device,
+// and physics only as far as raycasts against boxes and bodies that fall and come to rest on them (contacts
+// come from the player's `touch`). They keep their values; sounds print `sound: CLIP` when heard.
 using System;
 using System.Collections.Generic;
 
@@ -183,7 +184,7 @@ namespace UnityEngine
         Impulse
     }
 
-    /// <summary>Keeps velocity and flags; AddForce changes the velocity; nothing moves by itself.</summary>
+    /// <summary>Keeps velocity and flags; AddForce changes the velocity; Physics moves it each fixed step.</summary>
     public class Rigidbody : Component
     {
         public Vector3 velocity;
@@ -210,6 +211,8 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
+        public Vector3 center;
+        public Vector3 size = Vector3.one;
     }
 
     public class Collision
@@ -224,15 +227,94 @@ namespace UnityEngine
         public Transform transform { get { return m_gameObject.transform; } }
     }
 
-    /// <summary>Raycasts report no hit: there is no physics solver here.</summary>
+    /// <summary>Raycasts against the box colliders; bodies fall, move by their velocity and rest on what is below them.</summary>
     public static class Physics
     {
         public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {
+            return Cast(ray, out hitInfo, maxDistance, layerMask, true);
+        }
+
+        /// <summary>The nearest enabled box on a layer of the mask (a trigger only when asked) that the ray meets within
+        /// maxDistance; a ray that starts inside a box misses it.</summary>
+        private static bool Cast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask, bool triggers)
+        {
             hitInfo = new RaycastHit();
-            return false;
+            float nearest = 2f;
+            foreach (GameObject go in Host.Objects)
+            {
+                BoxCollider box = go.GetComponent<BoxCollider>();
+                if (box == null || !box.enabled || (box.isTrigger && !triggers) || (layerMask & (1 << go.layer)) == 0 || !go.activeInHierarchy)
+                {
+                    continue;
+                }
+                Vector3 half = box.size / 2;
+                Vector3 a = go.transform.InverseTransformPoint(ray.origin) - box.center;
+                Vector3 b = go.transform.InverseTransformPoint(ray.origin + ray.direction * maxDistance) - box.center;
+                float enter = 0f, exit = 1f;
+                bool inside = Mathf.Abs(a.x) <= half.x && Mathf.Abs(a.y) <= half.y && Mathf.Abs(a.z) <= half.z;
+                if (!inside && Slab(a.x, b.x, half.x, ref enter, ref exit) && Slab(a.y, b.y, half.y, ref enter, ref exit)
+                    && Slab(a.z, b.z, half.z, ref enter, ref exit) && enter < nearest)
+                {
+                    nearest = enter;
+                    hitInfo.point = ray.origin + ray.direction * (enter * maxDistance);
+                }
+            }
+            return nearest <= 1f;
+        }
+
+        /// <summary>Narrows [enter, exit], the part of the segment a→b (0..1) between -half and half on one axis.</summary>
+        private static bool Slab(float a, float b, float half, ref float enter, ref float exit)
+        {
+            float d = b - a;
+            if (d == 0)
+            {
+                return Mathf.Abs(a) <= half;
+            }
+            float t1 = (-half - a) / d, t2 = (half - a) / d;
+            enter = Math.Max(enter, Math.Min(t1, t2));
+            exit = Math.Min(exit, Math.Max(t1, t2));
+            return enter <= exit;
+        }
+
+        /// <summary>One fixed step: each body that is not kinematic gains gravity (when useGravity) and moves by its
+        /// velocity; a move down into a non-trigger collider below its box ends on top of that collider.</summary>
+        internal static void Simulate(float step)
+        {
+            foreach (GameObject go in Host.Objects)
+            {
+                Rigidbody body = go.GetComponent<Rigidbody>();
+                if (body == null || body.isKinematic || !go.activeInHierarchy)
+                {
+                    continue;
+                }
+                if (body.useGravity)
+                {
+                    body.velocity = body.velocity + gravity * step;
+                }
+                Transform t = go.transform;
+                BoxCollider own = go.GetComponent<BoxCollider>();
+                Vector3 half = own == null ? Vector3.zero : own.size / 2, center = own == null ? Vector3.zero : own.center;
+                float bottom = half.y * t.lossyScale.y, top = float.NegativeInfinity;
+                Vector3 move = body.velocity * step;
+                RaycastHit hit;
+                // The body's bottom face (its middle and four corners) sweeps down by the move.
+                foreach (Vector3 corner in move.y < 0 ? new[] { Vector3.zero, new Vector3(-1, 0, -1), new Vector3(-1, 0, 1), new Vector3(1, 0, -1), new Vector3(1, 0, 1) } : new Vector3[0])
+                {
+                    if (Cast(new Ray(t.TransformPoint(center + Vector3.Scale(corner, half)), Vector3.down), out hit, bottom - move.y, ~0, false))
+                    {
+                        top = Math.Max(top, hit.point.y);
+                    }
+                }
+                if (top > float.NegativeInfinity)
+                {
+                    move.y = top + bottom - t.TransformPoint(center).y;
+                    body.velocity.y = 0;
+                }
+                t.position = t.position + move;
+            }
         }
     }
 

@@ -1,5 +1,5 @@
 // Stand-in for the Unity player's engine loop: Unity can't be had here. Host keeps the live objects,
-// wakes and enables components, runs one 0.02 s frame at a time (Start, FixedUpdate, Update, coroutines
+// wakes and enables components, runs one 0.02 s frame at a time (Start, FixedUpdate, physics, Update, coroutines
 // and Invokes, LateUpdate, Destroys, a pending scene load), sends messages by name like Unity and prints a
 // message's exception as `error: ...` and goes on. The console player (player/) registers the scene
 // builders, sets the input and calls Step.
@@ -112,6 +112,7 @@ namespace UnityEngine
                 }
             }
             SendAll("FixedUpdate");
+            Physics.Simulate(FrameTime);
             SendAll("Update");
             RunCoroutines();
             SendAll("LateUpdate");

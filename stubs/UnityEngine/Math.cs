@@ -318,11 +318,15 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Raycasts report no hit, so nothing of the ray is kept.</summary>
     public struct Ray
     {
+        public Vector3 origin;
+        public Vector3 direction;
+
         public Ray(Vector3 origin, Vector3 direction)
         {
+            this.origin = origin;
+            this.direction = direction.normalized;
         }
     }
 
