@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -76,24 +77,31 @@ public class MenuTests
     }
 
     [Fact]
-    public void RankingsLayTheSubmittedRowsAndShowSelfLinesRankedOrNot()
+    public void RankingsRankThePlayerOnceByTheirBestAndShowSelfLinesRankedOrNot()
     {
-        List<string> screens = Menu("click SignPanel/closeBtn", "click setButton/icon", "type nameInput Ann", "click SureBtn", "click SettingPanel/closeBtn",
-            "click startrollButton", "wait 6", "click bg", "wait 4", "touch Control #Barrier", "wait 2.1", "click Close", "click ReturnButton", "wait 3",
-            "click rankingButton/icon", "wait 0.2", "look", "click Tabs/jumpBtn", "look");
-        string rank = screens[0];
-        string score = Regex.Match(rank, "label Rush/Self/Score: (\\d+)\n").Groups[1].Value;
-        Assert.NotEqual("", score);
-        Assert.Contains("sprite Rush/Self/OneRabking: rank1\nsprite Rush/Self/headPortrait/man: man\nlabel Rush/Self/Name: Ann\n", rank);
-        // The run's score is submitted twice (by RushGameControl and by the score panel): two rows, both laid and filled.
-        Assert.Contains("sprite Rush/Tab/Grid/0/OneRabking: rank1\nsprite Rush/Tab/Grid/0/headPortrait/man: man\nlabel Rush/Tab/Grid/0/Name: Ann\nlabel Rush/Tab/Grid/0/Score: " + score + "\n", rank);
-        Assert.Contains("sprite Rush/Tab/Grid/1/TwoRabking: rank2\nsprite Rush/Tab/Grid/1/headPortrait/man: man\nlabel Rush/Tab/Grid/1/Name: Ann\nlabel Rush/Tab/Grid/1/Score: " + score + "\n", rank);
-        Assert.DoesNotContain("Grid/2/", rank);
-        Assert.Contains("label Jump/Self/Rabking: 未上榜\nsprite Jump/Self/headPortrait/man: man\nlabel Jump/Self/Name: Ann\nlabel Jump/Self/Score: \n", rank);
-        Assert.DoesNotContain("Jump/Tab/Grid/", rank);
-        Assert.Contains("Tabs/rushBtn/select", rank);
+        string t = "touch Ball #triangle1", die = "touch Ball #Triangle";
+        List<string> screens = Menu("click SignPanel/closeBtn", "click rankingButton/icon", "wait 0.2", "look", "click setButton/icon", "type nameInput Ann", "click SureBtn",
+            "click SettingPanel/closeBtn", "click startjumpButton", "wait 1.5", t, t, die, "click ReturnButton", "wait 3", "click rankingButton/icon", "wait 0.2", "click Tabs/jumpBtn", "look",
+            "click RankingsPanel/closeBtn", "click startjumpButton", "wait 1.5", t, t, t, t, t, die, "click ReplayButton", "wait 0.5", t, die, "look", "click ReturnButton", "wait 3",
+            "click startrollButton", "wait 6", "click bg", "wait 4", "touch Control #Barrier", "wait 2.1", "click Close", "click ReturnButton", "wait 3", "click rankingButton/icon", "wait 0.2", "look");
+        Func<string, string, string> row = (path, score) => "sprite " + path + "/OneRabking: rank1\nsprite " + path + "/headPortrait/man: man\nlabel " + path + "/Name: Ann\nlabel " + path + "/Score: " + score + "\n";
+        // No score yet: empty lists, self lines unranked.
+        Assert.Contains("label Rush/Self/Rabking: 未上榜\nsprite Rush/Self/headPortrait/man: man\nlabel Rush/Self/Name: \nlabel Rush/Self/Score: \nlabel Jump/Self/Rabking: 未上榜\n", screens[0]);
+        Assert.Contains("label Jump/Self/Score: \n", screens[0]);
+        Assert.DoesNotContain("/Tab/Grid/", screens[0]);
+        // One game of 20: one row, the player's, and the self line ranks it.
+        Assert.Contains(row("Jump/Self", "20") + row("Jump/Tab/Grid/0", "20"), screens[1]);
+        Assert.DoesNotContain("Grid/1/", screens[1]);
         Assert.Contains("Tabs/jumpBtn/select", screens[1]);
         Assert.DoesNotContain("Tabs/rushBtn/select", screens[1]);
+        // Then 50 and 10: still one row, the best; the score panel's top three hold just it.
+        Assert.Contains("label ScoreSprite/curScore: 10\nlabel highScore: 历史最高分 50\nlabel Rankback/rankItem (0)/index: 1\nlabel Rankback/rankItem (0)/nickName: Ann\n"
+            + "label Rankback/rankItem (0)/score: 50\nlabel Rankback/rankItem (1)/index: 2\nlabel Rankback/rankItem (1)/nickName: \nlabel Rankback/rankItem (1)/score: 0\n", screens[2]);
+        // A Rush run, submitted twice (by RushGameControl and by the score panel): one row.
+        string score = Regex.Match(screens[3], "label Rush/Self/Score: (\\d+)\n").Groups[1].Value;
+        Assert.Contains(row("Rush/Self", score) + row("Rush/Tab/Grid/0", score) + row("Jump/Self", "50") + row("Jump/Tab/Grid/0", "50"), screens[3]);
+        Assert.DoesNotContain("Grid/1/", screens[3]);
+        Assert.Contains("Tabs/rushBtn/select", screens[3]);
     }
 
     [Fact]

@@ -211,7 +211,8 @@ public class UIGrid : MonoBehaviour
 
 /// <summary>
 /// A recycled scroll list. When enabled it asks for each child's content: child i stands at row -i
-/// (rows go down), and is initialized when -i lies in [minIndex, maxIndex], or always when they are equal.
+/// (rows go down). Like NGUI's first fill of the items in view, this fill ignores [minIndex, maxIndex]:
+/// NGUI's bounds limit only items that wrap later, and nothing wraps here.
 /// </summary>
 public class UIWrapContent : MonoBehaviour
 {
@@ -234,11 +235,7 @@ public class UIWrapContent : MonoBehaviour
         }
         for (int i = 0; i < transform.childCount; ++i)
         {
-            int realIndex = -i;
-            if (minIndex == maxIndex || (minIndex <= realIndex && realIndex <= maxIndex))
-            {
-                onInitializeItem(transform.GetChild(i).gameObject, i, realIndex);
-            }
+            onInitializeItem(transform.GetChild(i).gameObject, i, -i);
         }
     }
 }

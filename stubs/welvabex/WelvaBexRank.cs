@@ -1,6 +1,7 @@
 // Stand-in for the welvabex platform SDK (ads, analytics, ranking server, store, daily sign): the maker's SDK
 // and its servers can't be had here. This part is the ranking server and the goods store, kept in memory
-// for the run: goods per (game id, goods id), the phone's one user, submitted scores per ranking id.
+// for the run: goods per (game id, goods id), the phone's one user, and per ranking id one row per player
+// (here only that user): their best submitted score, with the name and head as last submitted.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -62,11 +63,8 @@ namespace welvabex
 
         public static void submitRankScore(string rankId, string score, Action<int> callback)
         {
-            if (!scores.ContainsKey(rankId))
-            {
-                scores[rankId] = new List<GameRankUserInfo>();
-            }
-            scores[rankId].Add(new GameRankUserInfo() { score = score, user_name = user.user_name, head_id = user.head_id });
+            string best = getSelfRankScore(rankId, "week");
+            scores[rankId] = new List<GameRankUserInfo>() { new GameRankUserInfo() { score = Value(best) > Value(score) ? best : score, user_name = user.user_name, head_id = user.head_id } };
             callback?.Invoke(0);
         }
 
@@ -94,7 +92,7 @@ namespace welvabex
             return list;
         }
 
-        // Every row is this player's, so their best row is the first: rank 1, or -1 when nothing was submitted.
+        // The one row is this player's: place 1, or -1 when nothing was submitted.
         public static int getSelfRankId(string rankId, string period)
         {
             return scores.ContainsKey(rankId) ? 1 : -1;
