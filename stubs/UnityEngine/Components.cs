@@ -301,9 +301,9 @@ namespace UnityEngine
                 Vector3 move = body.velocity * step;
                 RaycastHit hit;
                 // The body's bottom face (its middle and four corners) sweeps down by the move.
-                foreach (Vector3 corner in move.y < 0 ? new[] { Vector3.zero, new Vector3(-1, 0, -1), new Vector3(-1, 0, 1), new Vector3(1, 0, -1), new Vector3(1, 0, 1) } : new Vector3[0])
+                foreach (Vector3 corner in new[] { Vector3.zero, new Vector3(-1, 0, -1), new Vector3(-1, 0, 1), new Vector3(1, 0, -1), new Vector3(1, 0, 1) })
                 {
-                    if (Cast(new Ray(t.TransformPoint(center + Vector3.Scale(corner, half)), Vector3.down), out hit, bottom - move.y, ~0, false))
+                    if (move.y < 0 && Cast(new Ray(t.TransformPoint(center + Vector3.Scale(corner, half)), Vector3.down), out hit, bottom - move.y, ~0, false))
                     {
                         top = Math.Max(top, hit.point.y);
                     }

@@ -5,7 +5,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.Linq;
 
 namespace welvabex
 {
@@ -18,7 +17,7 @@ namespace welvabex
         }
 
         private static Dictionary<string, int> goods = new Dictionary<string, int>();
-        private static Dictionary<string, List<GameRankUserInfo>> scores = new Dictionary<string, List<GameRankUserInfo>>();
+        private static Dictionary<string, GameRankUserInfo> scores = new Dictionary<string, GameRankUserInfo>();
         // The one player on this phone, as last submitted, named on its rank rows.
         private static GameUserInfo user = new GameUserInfo();
 
@@ -64,7 +63,7 @@ namespace welvabex
         public static void submitRankScore(string rankId, string score, Action<int> callback)
         {
             string best = getSelfRankScore(rankId, "week");
-            scores[rankId] = new List<GameRankUserInfo>() { new GameRankUserInfo() { score = Value(best) > Value(score) ? best : score, user_name = user.user_name, head_id = user.head_id } };
+            scores[rankId] = new GameRankUserInfo() { rank_id = 1, score = Value(best) > Value(score) ? best : score, user_name = user.user_name, head_id = user.head_id };
             callback?.Invoke(0);
         }
 
@@ -74,22 +73,10 @@ namespace welvabex
             return double.TryParse(score, NumberStyles.Float, CultureInfo.InvariantCulture, out value) ? value : double.MinValue;
         }
 
-        // Best first; equal scores keep the order they came in (OrderByDescending is stable).
-        private static List<GameRankUserInfo> Sorted(string rankId)
-        {
-            List<GameRankUserInfo> rows;
-            return scores.TryGetValue(rankId, out rows) ? rows.OrderByDescending(r => Value(r.score)).ToList() : new List<GameRankUserInfo>();
-        }
-
         public static List<GameRankUserInfo> getRankInfo(string rankId, string period)
         {
-            List<GameRankUserInfo> list = new List<GameRankUserInfo>();
-            List<GameRankUserInfo> rows = Sorted(rankId);
-            for (int i = 0; i < rows.Count; i++)
-            {
-                list.Add(new GameRankUserInfo() { rank_id = i + 1, user_name = rows[i].user_name, score = rows[i].score, head_id = rows[i].head_id });
-            }
-            return list;
+            GameRankUserInfo row;
+            return scores.TryGetValue(rankId, out row) ? new List<GameRankUserInfo>() { row } : new List<GameRankUserInfo>();
         }
 
         // The one row is this player's: place 1, or -1 when nothing was submitted.
@@ -100,8 +87,8 @@ namespace welvabex
 
         public static string getSelfRankScore(string rankId, string period)
         {
-            List<GameRankUserInfo> rows = Sorted(rankId);
-            return rows.Count > 0 ? rows[0].score : "";
+            GameRankUserInfo row;
+            return scores.TryGetValue(rankId, out row) ? row.score : "";
         }
     }
 }
