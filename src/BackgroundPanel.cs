@@ -475,6 +475,7 @@ public class BackgroundPanel : UIBase
     private void OnDestroy()
     {
         EventCenter.RemoveListener(EGameEvent.UIMAIN_TAB_NOSELECT, new Callback(this.ResetPosition));
+        EventCenter.RemoveListener(EGameEvent.UIMAIN_GETMONRY, new Callback(this.AddMoney));
     }
 
     private void AddMoney()

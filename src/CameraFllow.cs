@@ -60,12 +60,12 @@ public class CameraFllow : MonoBehaviour
         {
             m_targetPos = MoveTraget.position + Vector3.up * m_high + RotationTarget.forward * m_distance;
         }
-        m_lastMovePos = m_targetPos;
         m_targetPos = LimitMoveAndRotation(m_targetPos, m_lastMovePos, 0.1f);
+        m_lastMovePos = m_targetPos;
         transform.position = Vector3.Slerp(transform.position, m_targetPos, Time.deltaTime * m_moveSmoothness);
         m_targetRotate = new Vector3(RotationTarget.rotation.eulerAngles.x, RotationTarget.rotation.eulerAngles.y, 0);
-        m_lastRotatePos = m_targetRotate;
         m_targetRotate = LimitMoveAndRotation(m_targetRotate, m_lastRotatePos, 0.1f);
+        m_lastRotatePos = m_targetRotate;
         RotationTarget.rotation = Quaternion.Euler(m_targetRotate);
         transform.rotation = Quaternion.Slerp(transform.rotation, RotationTarget.rotation, Time.deltaTime * m_rotateSmoothness);
     }

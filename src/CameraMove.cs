@@ -33,7 +33,7 @@ public class CameraMove : MonoBehaviour
         }
 
         // 坐标插值
-        transform.Translate(transform.up * Time.deltaTime * Camspeed);
+        transform.Translate(Vector3.up * Time.deltaTime * Camspeed);
         // 是否允许执行脚本后续
         if (!moveAble)
         {

@@ -6,7 +6,7 @@ using System.Collections;
 /// </summary>
 public class CameraShakeEffect : MonoBehaviour
 {
-    private Vector2 cameraPos;
+    private Vector3 cameraPos;
     /// <summary>  
     /// 震动系数  
     /// </summary>  

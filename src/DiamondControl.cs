@@ -22,7 +22,7 @@ public class DiamondControl : MonoBehaviour
     {
         for (int i = 0; i < this.transform.childCount; i++)
         {
-            if (m_curIndex < 20)
+            if (m_curIndex < ActivityCount)
             {
                 m_activityDiamonds.Add(this.transform.GetChild(i).gameObject);
                 m_curIndex++;

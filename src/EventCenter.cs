@@ -26,6 +26,11 @@ public static class EventCenter
         m_eventTable[eventType] = Delegate.Remove(GetListener(eventType), handler);
     }
 
+    public static void RemoveListener<T>(EGameEvent eventType, Callback<T> handler)
+    {
+        m_eventTable[eventType] = Delegate.Remove(GetListener(eventType), handler);
+    }
+
     public static void Broadcast(EGameEvent eventType)
     {
         Callback callback = GetListener(eventType) as Callback;

@@ -427,7 +427,7 @@ public class HelixCreate : MonoBehaviour {
                             child1 = spawnPool.Spawn("triangleCollapse", curPos, Quaternion.Euler(curRotation + new Vector3(1, -9 * collapseNum, 0)));
                         }
                         else {
-                            child1 = spawnPool.Spawn("triangleCollapse", curPos, Quaternion.Euler(curRotation + new Vector3(1, -9 * collapseNum, 0)));
+                            child1 = spawnPool.Spawn("triangleCollapse", curPos, Quaternion.Euler(curRotation + new Vector3(1, 9 * collapseNum, 0)));
                             child1.localScale = new Vector3(1, 1, -1);
                         }
                         if (item != null) {

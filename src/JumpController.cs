@@ -207,7 +207,7 @@ public class JumpController : CSharpSingleton<JumpController>, IInitialize
 	//随机取出一个索引，并记录到已使用列表中，避免重复
 	public int GetRandomNum()
 	{
-		int value = mapIndexs[Random.Range(0, mapIndexCount - 1)];
+		int value = mapIndexs[Random.Range(0, mapIndexCount)];
 
 		if (existIndexs.Contains(value))
 		{

@@ -7,6 +7,7 @@ public class RushMainUI : UIBase {
     public UILabel m_DiamondNum;
     public UILabel m_score;
     private UIButton m_stopBtn;
+    private Callback m_moneyCallback;
 
     public List<string> m_TipString;
 
@@ -41,15 +42,18 @@ public class RushMainUI : UIBase {
         };
         LyAds.openAd("banner", result);
 
-        EventCenter.AddListener(EGameEvent.UIMAIN_GETMONRY, () => {
+        m_moneyCallback = () => {
             m_DiamondNum.text = WelvaBexRank.getSelfGoods(AppStart.tdqq, 1001, 0).ToString();
                
-        });
+        };
+        EventCenter.AddListener(EGameEvent.UIMAIN_GETMONRY, m_moneyCallback);
     }
 
     void OnDestroy()
     {
         LyAds.closeAllBannerAd();
+        EventCenter.RemoveListener(EGameEvent.UIMAIN_GETMONRY, m_moneyCallback);
+        EventCenter.RemoveListener<int>(EGameEvent.RUSH_ADDSCORE, ShowScore);
     }
 
     public override void RegistEvent()

@@ -61,6 +61,8 @@ public class TestData : MonoBehaviour {
 
     private int m_loopCount = 0;                                //最大计数
 
+    private int m_diamondStartCount = 0;                        //钻石初始计数
+
 
     void Start() {
         path = string.Format("{0}/{1}.xml", Application.streamingAssetsPath, PointBarrierFileName);
@@ -182,9 +184,9 @@ public class TestData : MonoBehaviour {
 
             if (diamondintervalTime >= m_diamondCreateRule.intervalTime)
             {
-                SavePoint(PointDiamondFileName, RushGameControl.inistace.m_player.transform, m_diamondCreateRule.m_DirList[m_startCount  % m_loopCount].bT, m_diamondCreateRule.m_DirList[m_startCount  % m_loopCount].dir);
+                SavePoint(PointDiamondFileName, RushGameControl.inistace.m_player.transform, m_diamondCreateRule.m_DirList[m_diamondStartCount  % m_loopCount].bT, m_diamondCreateRule.m_DirList[m_diamondStartCount  % m_loopCount].dir);
 
-                m_startCount++;
+                m_diamondStartCount++;
                 diamondintervalTime = 0;
             }
         }
@@ -193,7 +195,7 @@ public class TestData : MonoBehaviour {
         if (diamondtimer >= m_diamondCreateRule.endTime)
         {
             diamondstartIndex++;
-            m_startCount = 0;
+            m_diamondStartCount = 0;
             if (diamondstartIndex < diamondendIndex)
             {
                 m_diamondCreateRule = m_CreateDiamond.m_createRuleList[diamondstartIndex];

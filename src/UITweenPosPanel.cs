@@ -26,6 +26,7 @@ public class UITweenPosPanel : UIBase
         this.m_tweenPosition.to = to;
         this.m_tweenPosition.duration = duration;
         this.m_deletyTime = duration;
+        this.m_startTime = 0;
         this.m_tweenPosition.enabled = true;
         this.m_tweenPosition.ResetToBeginning();
         if (!isShow)

@@ -175,6 +175,7 @@ public class RushTests
             Assert.Equal(3, Regex.Matches(output, @"log: \(").Count);
             Assert.Equal(new[] { 0, 1, 2 }, barriers.m_pointList.Select(p => p.index));
             Assert.All(barriers.m_pointList, p => Assert.Equal(BarrierType.BT.Barrier, p.m_type));
+            Assert.Equal(new[] { 0, 1, 0 }, barriers.m_pointList.Select(p => p.dir));
             Assert.Equal(new[] { 0, 1, 2, 3 }, diamonds.m_pointList.Select(p => p.index));
             Assert.All(diamonds.m_pointList, p => Assert.Equal(1, p.dir));
             Assert.All(diamonds.m_pointList.Skip(1), p => Assert.True(p.position.z > diamonds.m_pointList[p.index - 1].position.z));
