@@ -46,7 +46,13 @@ public class BackgroundPanel : UIBase
     {
         WWW targetFile = new WWW(url);
         yield return new WaitUntil(() => targetFile.isDone);
+        if (!string.IsNullOrEmpty(targetFile.error))
+        {
+            targetFile.Dispose();
+            yield break;
+        }
         Texture2D iconTexture = targetFile.texture;
+        targetFile.Dispose();
         UITexture iconImage = button.GetComponent<UITexture>();
         iconImage.mainTexture = iconTexture;
         if (!button.gameObject.activeInHierarchy)

@@ -59,6 +59,10 @@ public class SignPanel : UITweenPosPanel {
                 else
                 {
                     GameSign.sign(AppStart.tdqq, (retcode) => {
+                        if (retcode != 0)
+                        {
+                            return;
+                        }
                         switch(day)
                         {
                             case 1: 

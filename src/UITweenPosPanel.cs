@@ -45,6 +45,7 @@ public class UITweenPosPanel : UIBase
     public override void Hide(HideCB hideCB, float deletyTime, params object[] args)
     {
         this.PlayAnimation((Vector3) args[0], (Vector3) args[1], (float) args[2],false);
+        m_hideCB += hideCB;
     }
 
     public virtual void Update()

@@ -706,7 +706,7 @@ namespace UnityEngine
         public override bool keepWaiting { get { return !m_predicate(); } }
     }
 
-    /// <summary>No network here: done at once, with no texture.</summary>
+    /// <summary>No network here: done at once, with an error and no texture.</summary>
     public class WWW
     {
         public WWW(string url)
@@ -715,6 +715,11 @@ namespace UnityEngine
 
         public bool isDone { get { return true; } }
         public Texture2D texture { get { return null; } }
+        public string error { get { return "no network here"; } }
+
+        public void Dispose()
+        {
+        }
     }
 }
 

@@ -60,6 +60,7 @@ namespace welvabex
             State(gameId).count = 0;
         }
 
+        // The callback gets 0: signed.
         public static void sign(string gameId, Action<int> callback)
         {
             SignState state = State(gameId);
