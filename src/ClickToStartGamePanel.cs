@@ -30,6 +30,10 @@ public class ClickToStartGamePanel : UIBase
     {
         if (this.gameObject.activeSelf)
         {
+            if (RushGameControl.inistace.m_clickState)
+            {
+                showCB();
+            }
             return;
         }
         base.Show(isResident, showCB);

@@ -508,11 +508,11 @@ public class RushGameControl : MonoBehaviour
     /// <param name="pause"></param>
     public void Stop(bool pause)
     {
-        m_stop = pause;
         if (pause)
         {
             if (m_PlayerMove.m_playerSplineControl.Speed == 0 || m_isStartAddScore == true)
             {
+                m_stop = true;
                 Music.m_instance.StopMusic();
                 m_ready = false;
                 m_isRun = false;
@@ -532,6 +532,7 @@ public class RushGameControl : MonoBehaviour
         }
         else
         {
+            m_stop = false;
             m_CameraFade.CameraFadein(0.1f);
         }
     }
@@ -542,6 +543,7 @@ public class RushGameControl : MonoBehaviour
     public void ResumeControl()
     {
         Music.m_instance.ResumeMusic();
+        m_ready = true;
         m_isRun = true;
         m_isStartAddScore = true;
         m_PlayerMove.m_playerSplineControl.Speed = m_PlayerMove.m_curSpeed;

@@ -124,10 +124,17 @@ public class RushTests
     }
 
     [Fact]
+    public void PauseWhileTheFirstRunsHintShowsResumesOnContinue()
+    {
+        List<int> scores = Scores(Rush("wait 2", "click StopBtn", "look", "click ContinueButton", "wait 2", "look"));
+        Assert.True(scores[1] > scores[0]);
+    }
+
+    [Fact]
     public void FiftyDiamondsBuyOneRevival()
     {
         string output = Rush(Repeat(50, "touch Control #diamond").Concat(new[] { "touch Control #Barrier", "wait 2.1", "look",
-            "click YesButton", "look", "wait 3.1", "look", "wait 4", "look", "wait 1", "look", "touch Control #Barrier", "wait 2.1", "look",
+            "click YesButton", "look", "wait 3.1", "look", "click StopBtn", "wait 4", "look", "wait 1", "look", "touch Control #Barrier", "wait 2.1", "look",
             "click ReturnButton", "wait 2" }).ToArray());
         List<string> screens = PlayerRun.Screens(output);
         InOrder(output, "sound: die", "panel FuHuoPanel", "label Diamond/Label: 30", "label CountDown: 3", "sound: rush\n");
