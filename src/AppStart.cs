@@ -22,7 +22,7 @@ public class AppStart : MonoBehaviour
     /// <summary>
     /// 是否开启SDK
     /// </summary>
-    public static bool isOpenSkd = true;
+    public static bool isOpenSdk = true;
     /// <summary>
     /// 音乐音量
     /// </summary>

@@ -12,7 +12,7 @@ public class BackColorChange : MonoBehaviour
     private Color currentBottomColor;
     private Color endTopColor;      // 终止色
     private Color endBottomColor;
-    private float elaspedTime;      // 经过时间
+    private float elapsedTime;      // 经过时间
     private float gradientTime = 8;// 渐变时间
     private bool isGradientUpdate;
     void Start()
@@ -29,8 +29,8 @@ public class BackColorChange : MonoBehaviour
     {
         if (isGradientUpdate)
         {
-            elaspedTime += Time.deltaTime;
-            float gradientProportion = elaspedTime / gradientTime;
+            elapsedTime += Time.deltaTime;
+            float gradientProportion = elapsedTime / gradientTime;
             // 渐变率
             if (gradientProportion < 1)
             {
@@ -48,7 +48,7 @@ public class BackColorChange : MonoBehaviour
                 currentBottomColor = endBottomColor;
                 startTopColor = endTopColor;
                 startBottomColor = endBottomColor;
-                elaspedTime = 0;
+                elapsedTime = 0;
                 isGradientUpdate = false;
             }
         }
@@ -82,7 +82,7 @@ public class BackColorChange : MonoBehaviour
         // 结束颜色
         endTopColor = topColor;
         endBottomColor = bottomColor;
-        elaspedTime = 0;
+        elapsedTime = 0;
         gradientTime = 8;
 
         isGradientUpdate = true;
@@ -100,7 +100,7 @@ public class BackColorChange : MonoBehaviour
         endTopColor = topColor;
         endBottomColor = bottomColor;
 
-        elaspedTime = 0;
+        elapsedTime = 0;
         this.gradientTime = gradientTime;
 
         isGradientUpdate = true;

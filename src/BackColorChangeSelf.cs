@@ -13,7 +13,7 @@ public class BackColorChangeSelf : MonoBehaviour
     private Color currentBottomColor;
     private Color endTopColor;      // 终止色
     private Color endBottomColor;
-    private float elaspedTime;      // 经过时间
+    private float elapsedTime;      // 经过时间
     private bool isGradientUpdate;
     private float gradientTime = 8;// 渐变时间
     void Start()
@@ -30,8 +30,8 @@ public class BackColorChangeSelf : MonoBehaviour
     {
         if (isGradientUpdate)
         {
-            elaspedTime += Time.deltaTime;
-            float gradientProportion = elaspedTime / gradientTime;
+            elapsedTime += Time.deltaTime;
+            float gradientProportion = elapsedTime / gradientTime;
             // 渐变率
             if (gradientProportion < 1)
             {
@@ -49,7 +49,7 @@ public class BackColorChangeSelf : MonoBehaviour
                 currentBottomColor = endBottomColor;
                 startTopColor = endTopColor;
                 startBottomColor = endBottomColor;
-                elaspedTime = 0;
+                elapsedTime = 0;
                 isGradientUpdate = false;
             }
         }
@@ -83,7 +83,7 @@ public class BackColorChangeSelf : MonoBehaviour
         // 结束颜色
         endTopColor = topColor;
         endBottomColor = bottomColor;
-        elaspedTime = 0;
+        elapsedTime = 0;
         gradientTime = 8;
 
         isGradientUpdate = true;
@@ -101,7 +101,7 @@ public class BackColorChangeSelf : MonoBehaviour
         endTopColor = topColor;
         endBottomColor = bottomColor;
 
-        elaspedTime = 0;
+        elapsedTime = 0;
         this.gradientTime = gradientTime;
 
         isGradientUpdate = true;

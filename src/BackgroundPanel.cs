@@ -358,7 +358,7 @@ public class BackgroundPanel : UIBase
         this.m_setButton.onClick.Add(new EventDelegate(new EventDelegate.Callback(this.OnsetToggleValueChange)));
         this.m_startjumpButton.onClick.Add(new EventDelegate(delegate
         {
-            if (AppStart.isOpenSkd)
+            if (AppStart.isOpenSdk)
             {
                 welvabex.OpenAdResultCallback callback = delegate (bool isSuccess)
                 {
@@ -378,7 +378,7 @@ public class BackgroundPanel : UIBase
         }));
         this.m_startrollButton.onClick.Add(new EventDelegate(delegate
         {
-            if (AppStart.isOpenSkd)
+            if (AppStart.isOpenSdk)
             {
                 welvabex.LyAnalytics.eventNum("count_rush_mode");
             }

@@ -8,7 +8,7 @@ public class BallJump : MonoBehaviour
 {
     private float JumpPressure = 20; // 开始跳跃时给的力
     private float laterForce = 86;   // 按住后添加的力
-    private float jumpBordForce = 75;// 跳跳板跳的力
+    private float jumpBoardForce = 75;// 跳跳板跳的力
     private float minDistance = 0.4f;    // 距离板块的距离小于这个距离时可以跳跃
     private float jumpTime = 0.4f;   // 跳跃的时间
     private int jumpNum = 2;         // 跳跃次数
@@ -27,7 +27,7 @@ public class BallJump : MonoBehaviour
     private RaycastHit hit;
     private Ray ray;
     private Transform myTransform;
-    private int DefautLayer;
+    private int DefaultLayer;
     private float distance;             // 球与地面的距离
 
     private bool setData = false;       // 是否获取了数据
@@ -48,7 +48,7 @@ public class BallJump : MonoBehaviour
         Physics.gravity = Vector3.down * 40;
         myTransform = transform;
         rig = GetComponent<Rigidbody>();
-        DefautLayer = LayerMask.NameToLayer("Ground");
+        DefaultLayer = LayerMask.NameToLayer("Ground");
         myAudio = GetComponent<AudioSource>();
         jumpClip = Resources.Load<AudioClip>("Music/jump");
         diamondClip = Resources.Load<AudioClip>("Music/diamond");
@@ -127,7 +127,7 @@ public class BallJump : MonoBehaviour
         }
         ray = new Ray(myTransform.position, Vector3.down);
         // 获取小球下方 到地面的距离（检测地面的碰撞体Layer）
-        if (Physics.Raycast(ray, out hit, 1000, 1 << DefautLayer))
+        if (Physics.Raycast(ray, out hit, 1000, 1 << DefaultLayer))
         {
             distance = myTransform.position.y - hit.point.y;
         }
@@ -263,7 +263,7 @@ public class BallJump : MonoBehaviour
     }
 
     // 通过跳板跳出去
-    public void JumpByJumpBord()
+    public void JumpByJumpBoard()
     {
         SeeJumpBoard(false);
         PlayJumpVoice();
@@ -271,7 +271,7 @@ public class BallJump : MonoBehaviour
         rig.isKinematic = true;
         rig.velocity = Vector3.zero;
         rig.isKinematic = false;
-        rig.AddForce(Vector3.up * jumpBordForce, ForceMode.Impulse);
+        rig.AddForce(Vector3.up * jumpBoardForce, ForceMode.Impulse);
     }
 
     // 播放跳跃的音效

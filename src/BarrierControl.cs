@@ -27,6 +27,6 @@ public class BarrierControl : MonoBehaviour
     {       
         index++;
         m_barrierList[(m_count - m_unActivityCount + index - 1) % m_count].SetActive(true);
-        GameControl.GetInstance.AddZAWScroe(10);
+        GameControl.GetInstance.AddZAWScore(10);
     }
 }

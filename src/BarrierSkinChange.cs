@@ -22,8 +22,8 @@ public class BarrierSkinChange : MonoBehaviour
     {
         for (int i = 0; i < m_rendererList.Count; i++)
         {
-            m_rendererList[i].material.SetColor("_Color", Color.HSVToRGB(RushGameControl.inistace.m_Hue / 360, RushGameControl.inistace.m_Saturation / 255, RushGameControl.inistace.m_Value / 255));
-            m_rendererList[i].material.SetColor("_GlowColor", Color.HSVToRGB(RushGameControl.inistace.m_Hue / 360, RushGameControl.inistace.m_Saturation / 255, RushGameControl.inistace.m_Value / 255));
+            m_rendererList[i].material.SetColor("_Color", Color.HSVToRGB(RushGameControl.instance.m_Hue / 360, RushGameControl.instance.m_Saturation / 255, RushGameControl.instance.m_Value / 255));
+            m_rendererList[i].material.SetColor("_GlowColor", Color.HSVToRGB(RushGameControl.instance.m_Hue / 360, RushGameControl.instance.m_Saturation / 255, RushGameControl.instance.m_Value / 255));
 
         }
     }

@@ -55,7 +55,7 @@ public class CameraFade
         m_realCamera.localEulerAngles = m_startAngle + new Vector3(0,-180,0);
     }
 
-    public void SetCameraNoramlDir()
+    public void SetCameraNormalDir()
     {
         this.m_realCamera.localPosition = m_startPos;
         m_realCamera.localEulerAngles = m_startAngle;

@@ -10,7 +10,7 @@ public class CameraMove : MonoBehaviour
     private float diedistance = 3;          // 和小球相差的位置，大于死亡
     private bool startMove;                 // 相机运动状态
 
-    private float jumpBordFollowSpeed = 4;  // 跳跳板的跟随速度
+    private float jumpBoardFollowSpeed = 4;  // 跳跳板的跟随速度
     private float normalFollowSpeed = 0.4f; // 正常的速度
 
     private bool moveAble = true;       // 相机是否移动，默认 true
@@ -43,7 +43,7 @@ public class CameraMove : MonoBehaviour
         difference = objectToFollow.position.y - transform.position.y;
         if (difference > 3)
         {
-            speed = jumpBordFollowSpeed;
+            speed = jumpBoardFollowSpeed;
         }
         else if (difference < 2)
         {

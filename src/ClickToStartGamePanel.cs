@@ -30,7 +30,7 @@ public class ClickToStartGamePanel : UIBase
     {
         if (this.gameObject.activeSelf)
         {
-            if (RushGameControl.inistace.m_clickState)
+            if (RushGameControl.instance.m_clickState)
             {
                 showCB();
             }
@@ -59,12 +59,12 @@ public class ClickToStartGamePanel : UIBase
         m_countdown.fontSize = 250;
         for (int i = 0; i < num; i++)
         {
-            while (RushGameControl.inistace.m_stop)
+            while (RushGameControl.instance.m_stop)
             {
                 temp.GetComponent<AudioSource>().Pause();
                 yield return new WaitForEndOfFrame();
             }
-            if (!RushGameControl.inistace.m_stop)
+            if (!RushGameControl.instance.m_stop)
             {
                 yield return new WaitForSeconds(1f);
                 temp.GetComponent<AudioSource>().UnPause();
@@ -72,7 +72,7 @@ public class ClickToStartGamePanel : UIBase
             }
 
         }
-        while (RushGameControl.inistace.m_stop)
+        while (RushGameControl.instance.m_stop)
         {
             yield return new WaitForEndOfFrame();
         }
@@ -80,8 +80,8 @@ public class ClickToStartGamePanel : UIBase
         Destroy(temp);
         if (null == m_showCB)
         {
-            RushGameControl.inistace.StartGame();
-            RushGameControl.inistace.m_ready = true;
+            RushGameControl.instance.StartGame();
+            RushGameControl.instance.m_ready = true;
             if (welvabex.WelvaBexRank.getSelfGoods(AppStart.tdqq, 4567, 0) == 1)
             {
                 m_countdown.gameObject.SetActive(false);
@@ -89,7 +89,7 @@ public class ClickToStartGamePanel : UIBase
             }
             else
             {
-                RushGameControl.inistace.m_clickState = true;
+                RushGameControl.instance.m_clickState = true;
                 m_countdown.text = string.Empty;
                 yield return new WaitForSeconds(1);
                 welvabex.WelvaBexRank.setSelfGoods(AppStart.tdqq, 4567, 1);
@@ -109,7 +109,7 @@ public class ClickToStartGamePanel : UIBase
                 m_countdown.GetComponent<UILabel>().color = new Color(1, 1,1,1);
                 m_countdown.transform.localScale = new Vector3(1,1,1);
                 m_countdown.gameObject.SetActive(false);
-                RushGameControl.inistace.m_clickState = false;
+                RushGameControl.instance.m_clickState = false;
                 MonoSingleton<UIManager>.GetInstance.HideUI(UINameEnum.ClickToStartGamePanel, null);
             }
 
@@ -118,7 +118,7 @@ public class ClickToStartGamePanel : UIBase
         {
             m_countdown.gameObject.SetActive(false);
             MonoSingleton<UIManager>.GetInstance.HideUI(UINameEnum.ClickToStartGamePanel);
-            RushGameControl.inistace.m_ready = true;
+            RushGameControl.instance.m_ready = true;
             m_showCB();
             m_showCB = null;
         }

@@ -31,12 +31,12 @@ public class CreateSkinList : MonoBehaviour
             {
                isSelect = GameControl.GetInstance.GetRushSkinName(GameControl.GetInstance.m_rushSkinName).Split('_')[1] == m_RushSkinConfig.m_SkinNameList[i].name;
                isLock = welvabex.WelvaBexRank.getSelfGoods(AppStart.tdqq, GameControl.GetInstance.GetRushSkinID(m_RushSkinConfig.m_SkinNameList[i].name)) == 0;
-                condition = GameControl.GetInstance.GetRushSkinCondiation(m_RushSkinConfig.m_SkinNameList[i].name);
+                condition = GameControl.GetInstance.GetRushSkinCondition(m_RushSkinConfig.m_SkinNameList[i].name);
             }else
             {
                 isSelect = GameControl.GetInstance.GetJumpSkinName(GameControl.GetInstance.m_lxtySkinName).Split('_')[1] == m_RushSkinConfig.m_SkinNameList[i].name;
                 isLock = welvabex.WelvaBexRank.getSelfGoods(AppStart.tdqq, GameControl.GetInstance.GetJumpSkinID(m_RushSkinConfig.m_SkinNameList[i].name)) == 0;
-                condition = GameControl.GetInstance.GetJumpSkinCondiation(m_RushSkinConfig.m_SkinNameList[i].name);
+                condition = GameControl.GetInstance.GetJumpSkinCondition(m_RushSkinConfig.m_SkinNameList[i].name);
             }
             BallObj ballObj = new BallObj() { m_sprite = string.Format("{0}_{1}_tex",m_game.ToString(),m_RushSkinConfig.m_SkinNameList[i].name),
                 m_name = m_RushSkinConfig.m_SkinNameList[i].name,

@@ -159,40 +159,40 @@ public class GameControl : MonoSingleton<GameControl>, IInitialize
         return name;
     }
 
-    public string GetRushSkinCondiation(string name)
+    public string GetRushSkinCondition(string name)
     {
-        string condiation = null;
+        string condition = null;
         switch (name)
         {
             case "sphere00":
-                condiation = "初始皮肤";
+                condition = "初始皮肤";
                 break;
             case "sphere01":
-                condiation = "分数达到1000可解锁此皮肤";
+                condition = "分数达到1000可解锁此皮肤";
                 break;
             case "sphere02":
-                condiation = "分数达到3000可解锁此皮肤";
+                condition = "分数达到3000可解锁此皮肤";
                 break;
             case "sphere03":
-                condiation = "分数达到7000可解锁此皮肤";
+                condition = "分数达到7000可解锁此皮肤";
                 break;
             case "sphere04":
-                condiation = "分数达到12000可解锁此皮肤";
+                condition = "分数达到12000可解锁此皮肤";
                 break;
             case "sphere05":
-                condiation = "连续登录两天可解锁此皮肤";
+                condition = "连续登录两天可解锁此皮肤";
                 break;
             case "sphere06":
-                condiation = "累计2次游戏6000以上可解锁此皮肤";
+                condition = "累计2次游戏6000以上可解锁此皮肤";
                 break;
             case "sphere07":
-                condiation = "分数达到5000可解锁此皮肤";
+                condition = "分数达到5000可解锁此皮肤";
                 break;
             default:
                 break;
         }
 
-        return condiation;
+        return condition;
     }
 
     public int GetJumpSkinID(string name)
@@ -255,34 +255,34 @@ public class GameControl : MonoSingleton<GameControl>, IInitialize
         return name;
     }
 
-    public string GetJumpSkinCondiation(string name)
+    public string GetJumpSkinCondition(string name)
     {
-        string condiation = null;
+        string condition = null;
         switch (name)
         {
             case "sphere00":
-                condiation = "初始皮肤";
+                condition = "初始皮肤";
                 break;
             case "sphere01":
-                condiation = "分数达到100可解锁此皮肤";
+                condition = "分数达到100可解锁此皮肤";
                 break;
             case "sphere02":
-                condiation = "分数达到1000可解锁此皮肤";
+                condition = "分数达到1000可解锁此皮肤";
                 break;
             case "sphere03":
-                condiation = "分数达到5000可解锁此皮肤";
+                condition = "分数达到5000可解锁此皮肤";
                 break;
             case "sphere04":
-                condiation = "分数达到10000可解锁此皮肤";
+                condition = "分数达到10000可解锁此皮肤";
                 break;
             case "sphere05":
-                condiation = "分数达到20000可解锁此皮肤";
+                condition = "分数达到20000可解锁此皮肤";
                 break;
             default:
                 break;
         }
         
-        return condiation;
+        return condition;
     }
     public enum RushSkinState
     {
@@ -296,7 +296,7 @@ public class GameControl : MonoSingleton<GameControl>, IInitialize
     }
     public void Initialize()
     {
-        m_RushScroe = 0;
+        m_RushScore = 0;
         m_curRushSkin = GetRushNormalSkin(ref m_rushSkinName);
         EventCenter.AddListener<string>(EGameEvent.RUSH_CHANGSKIN, SkinRushChange);
         m_curLxtySkin = GetLxtyNormalSkin(ref m_lxtySkinName);
@@ -442,26 +442,26 @@ public class GameControl : MonoSingleton<GameControl>, IInitialize
     public TipPanel myTip;
     private GameObject m_mainCamera;
 
-    private int m_RushScroe;
+    private int m_RushScore;
 
-    private int zawScroe;
+    private int zawScore;
     private float m_rushZAWTime = 0;
     private float m_waitTime = 0;
-    private bool m_isWiat = false;
+    private bool m_isWait = false;
     private int m_addZAWCount = 0;
     private int m_click = 0;
     private RushSkinState m_rushSkinState;
 
-    public void AddZAWScroe(int num)
+    public void AddZAWScore(int num)
     {
         m_addZAWCount++;
-        zawScroe += num;
-        EventCenter.Broadcast<int>(EGameEvent.RUSH_ADDSCORE, m_RushScroe + zawScroe);
+        zawScore += num;
+        EventCenter.Broadcast<int>(EGameEvent.RUSH_ADDSCORE, m_RushScore + zawScore);
     }
 
     public void AddClick()
     {
-        if (!m_isWiat)
+        if (!m_isWait)
         {
             m_click++;
         }
@@ -477,7 +477,7 @@ public class GameControl : MonoSingleton<GameControl>, IInitialize
 
     private void RushShowTip()
     {
-        if (!m_isWiat)
+        if (!m_isWait)
         {
             m_rushZAWTime += Time.deltaTime;
             if (m_rushZAWTime >= 1.0f)
@@ -493,7 +493,7 @@ public class GameControl : MonoSingleton<GameControl>, IInitialize
                 }
                 m_addZAWCount = 0;
                 m_click = 0;
-                m_isWiat = true;
+                m_isWait = true;
             }
         }
         else
@@ -501,7 +501,7 @@ public class GameControl : MonoSingleton<GameControl>, IInitialize
             m_waitTime += Time.deltaTime;
             if (m_waitTime >= 5)
             {
-                m_isWiat = false;
+                m_isWait = false;
                 m_waitTime = 0;
             }
         }
@@ -509,11 +509,11 @@ public class GameControl : MonoSingleton<GameControl>, IInitialize
 
 
 
-    public void AddRushScroe(int num)
+    public void AddRushScore(int num)
     {
-        m_RushScroe = num;
-        EventCenter.Broadcast<int>(EGameEvent.RUSH_ADDSCORE, m_RushScroe + zawScroe);
-        UnLockSkin(m_RushScroe + zawScroe);
+        m_RushScore = num;
+        EventCenter.Broadcast<int>(EGameEvent.RUSH_ADDSCORE, m_RushScore + zawScore);
+        UnLockSkin(m_RushScore + zawScore);
     }
     private void UnLockSkin(int score)
     {
@@ -572,14 +572,14 @@ public class GameControl : MonoSingleton<GameControl>, IInitialize
         }
     }
 
-    public int GetRushScroe()
+    public int GetRushScore()
     {
-        return m_RushScroe + zawScroe;
+        return m_RushScore + zawScore;
     }
-    public void ResetRushScroe()
+    public void ResetRushScore()
     {
-        m_RushScroe = 0;
-        zawScroe = 0;
+        m_RushScore = 0;
+        zawScore = 0;
     }
     #endregion
 

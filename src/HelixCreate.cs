@@ -37,7 +37,7 @@ public class HelixCreate : MonoBehaviour {
         myTransform = transform;
         childCount = transform.childCount;
         if (myTransform.name.StartsWith("HelixJump")) {
-            isJumpBord = true;
+            isJumpBoard = true;
         }
 
         diamondIndexs = new List<int>();
@@ -114,7 +114,7 @@ public class HelixCreate : MonoBehaviour {
 
                         var clone = GameObject.Instantiate(Resources.Load("Prefabs/Jump/triangle2"), Helix[index-1].transform.GetChild(0).position, Helix[index - 1].transform.GetChild(0).transform.rotation) as GameObject;
                         clone.transform.parent = transform;
-                        if (isJumpBord) {
+                        if (isJumpBoard) {
                             if (Helix[index].GetComponent<HelixItem>() !=null)
                             {
                                 Helix[index].gameObject.SetActive(false);
@@ -230,14 +230,14 @@ public class HelixCreate : MonoBehaviour {
         return value;
     }
 
-    void CheckDestoryHelix() {
+    void CheckDestroyHelix() {
         Debug.Log("检测");
     }
 
     public void StartCollapse() {
     }
 
-    bool isJumpBord;
+    bool isJumpBoard;
 
     public void ContinueCollapse()
     {

@@ -17,7 +17,7 @@ public class JumpBoard : MonoBehaviour {
 
     void ChangeColor() {
         Debug.Log("变颜色");
-        child.GetComponent<Renderer>().material.color=JumpController.GetInstance.GetJumpBordColor();
+        child.GetComponent<Renderer>().material.color=JumpController.GetInstance.GetJumpBoardColor();
     }
 
 
@@ -29,7 +29,7 @@ public class JumpBoard : MonoBehaviour {
 
             var ball = other.transform.GetComponent<BallJump>();
             if (ball != null) {
-                ball.JumpByJumpBord();
+                ball.JumpByJumpBoard();
                 CreateJumpLaterMap();
                 var colider = child.GetComponent<Collider>();
                 if (colider != null) {

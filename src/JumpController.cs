@@ -27,7 +27,7 @@ public class JumpController : CSharpSingleton<JumpController>, IInitialize
 	public float addScoreTime = 1;
 
 	//---------------检测的颜色--------------------
-	private Color jumpBordColor;
+	private Color jumpBoardColor;
 
 	//--------------是否进入坍塌过程---------------
 	public bool isCollapsing = false;
@@ -175,7 +175,7 @@ public class JumpController : CSharpSingleton<JumpController>, IInitialize
 
 		existIndexs.Clear();
 
-		jumpBordColor = new Color(100 / 255f, 160 / 255f, 1, 1);
+		jumpBoardColor = new Color(100 / 255f, 160 / 255f, 1, 1);
 
 		diamond = WelvaBexRank.getSelfGoods(AppStart.tdqq, 1001, 0);
 	}
@@ -190,9 +190,9 @@ public class JumpController : CSharpSingleton<JumpController>, IInitialize
 	}
 
 	//--------------得到跳动板子的颜色-----------------
-	public Color GetJumpBordColor()
+	public Color GetJumpBoardColor()
 	{
-		return jumpBordColor;
+		return jumpBoardColor;
 	}
 
 

@@ -19,10 +19,10 @@ public class LoadingPanel : UIBase
     {
         base.Show(isResident, showCB, args);
         loadingSlider.value = 0;
-        StartCoroutine(LoadAsyScene((string)args[0]));
+        StartCoroutine(LoadAsyncScene((string)args[0]));
     }
 
-    IEnumerator LoadAsyScene(string sceneName)
+    IEnumerator LoadAsyncScene(string sceneName)
     {
         operation = UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(sceneName);
         operation.allowSceneActivation = false;

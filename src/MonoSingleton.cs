@@ -3,16 +3,16 @@ using UnityEngine;
 public class MonoSingleton<T> : MonoBehaviour where T : MonoBehaviour,IInitialize
 {
     private static GameObject m_addObj;
-    private static T m_inistace;
+    private static T m_instance;
     static readonly string m_addObjName = "MonoSigletonManager";
     public static T GetInstance
     {
         get
         {
-            if (m_inistace == null)
+            if (m_instance == null)
             {
-                m_inistace = FindObjectOfType<T>();
-                if (m_inistace == null)
+                m_instance = FindObjectOfType<T>();
+                if (m_instance == null)
                 {
                     m_addObj = GameObject.Find(m_addObjName);
                     if(m_addObj == null)
@@ -20,11 +20,11 @@ public class MonoSingleton<T> : MonoBehaviour where T : MonoBehaviour,IInitializ
                         m_addObj = new GameObject(m_addObjName);
                         DontDestroyOnLoad(m_addObj);
                     }
-                    m_inistace = m_addObj.AddComponent<T>();
+                    m_instance = m_addObj.AddComponent<T>();
                 }
-                m_inistace.Initialize();
+                m_instance.Initialize();
             }
-            return m_inistace;
+            return m_instance;
         }
     }
 

@@ -27,7 +27,7 @@ public class PlayerControl
 
     public void OnClickDir()
     {
-        if (RushGameControl.inistace.m_ready)
+        if (RushGameControl.instance.m_ready)
         {
             m_curClickNum++;
             ControlChangeDir(m_curClickNum);

@@ -18,11 +18,11 @@ public class PlayerDetection : MonoBehaviour
         {
             if (!m_AutoChangeDir)
             {
-                RushGameControl.inistace.GameOver();
+                RushGameControl.instance.GameOver();
             }
             else
             {
-                RushGameControl.inistace.m_playerControl.OnClickDir();
+                RushGameControl.instance.m_playerControl.OnClickDir();
             }
         }
         if(other.tag == "diamond")

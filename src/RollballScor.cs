@@ -66,7 +66,7 @@ public class RollballScor : UIBase
 
         //设置排行榜
         curGameName = args[3].ToString();
-        if (AppStart.isOpenSkd)
+        if (AppStart.isOpenSdk)
         {
 
             welvabex.WelvaBexRank.submitRankScore(curGameName, args[4].ToString(), SubmitScoreResult);

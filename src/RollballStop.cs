@@ -28,7 +28,7 @@ public class RollballStop : UIBase
         tip_t = transform.Find("Tip").GetComponent<UILabel>();
         diamond_t = transform.Find("Diamond/Label").GetComponent<UILabel>();
 
-        if (AppStart.isOpenSkd)
+        if (AppStart.isOpenSdk)
         {
             highScore_t.text = "[b]最高分:[-] " + welvabex.WelvaBexRank.getSelfInfo(AppStart.tdqq_lxty).score;
         }

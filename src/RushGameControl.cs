@@ -11,7 +11,7 @@ using UnityEngine.SceneManagement;
 public class RushGameControl : MonoBehaviour
 {
 
-    public static RushGameControl inistace = null;
+    public static RushGameControl instance = null;
 
     private float m_StartTime = 0f;
 
@@ -132,7 +132,7 @@ public class RushGameControl : MonoBehaviour
 
     void Awake()
     {
-        inistace = this;
+        instance = this;
         if (!isTest)
         {
             UIManager.GetInstance.ShowUI(UINameEnum.RushMainUI, false);
@@ -328,7 +328,7 @@ public class RushGameControl : MonoBehaviour
             {
                 m_rushRunTime += Time.deltaTime;
                 int currentScore = (int)((m_rushRunTime * m_PlayerMove.m_curSpeed) * m_addScoreSpeed);
-                GameControl.GetInstance.AddRushScroe(currentScore);
+                GameControl.GetInstance.AddRushScore(currentScore);
             }
         }
     }
@@ -387,7 +387,7 @@ public class RushGameControl : MonoBehaviour
             m_canFuHuo = false;
             m_PlayerMove.m_playerSplineControl.Speed = 0;
             m_PlayerMove.m_playerSplineControl.Speed = 0.01f;
-            m_CameraFade.SetCameraNoramlDir();
+            m_CameraFade.SetCameraNormalDir();
             m_PlayerMove.SetControlActivity();
             UIManager.GetInstance.ShowUI(UINameEnum.ClickToStartGamePanel, false, () =>
             {
@@ -416,13 +416,13 @@ public class RushGameControl : MonoBehaviour
     IEnumerator ShowEndUIIOR()
     {
         Dictionary<String, String> tempDic = new Dictionary<string, string>() { };
-        tempDic.Add("score", GameControl.GetInstance.GetRushScroe().ToString());
+        tempDic.Add("score", GameControl.GetInstance.GetRushScore().ToString());
         LyAnalytics.eventValue("rush_game_score", tempDic, (int)m_StartTime);
         m_StartTime = 0;
         m_isStartAddScore = false;
         yield return new WaitForSeconds(1f);
         m_ready = false;
-        if (AppStart.isOpenSkd)
+        if (AppStart.isOpenSdk)
         {
             OpenAdResultCallback adResult = (isSuccess) =>
             {
@@ -435,14 +435,14 @@ public class RushGameControl : MonoBehaviour
         }
         yield return new WaitForSeconds(1f);
         m_CameraFade.CameraFadeout(RushDataControl.instance.RushDataConfig.time_end_fadeout);
-        string scroe = GameControl.GetInstance.GetRushScroe().ToString();
+        string score = GameControl.GetInstance.GetRushScore().ToString();
         string tempHistoryScore = WelvaBexRank.getSelfInfo(AppStart.tdqq_gdqq).score;
-        WelvaBexRank.submitRankScore(AppStart.tdqq_gdqq, scroe, (retcode) =>
+        WelvaBexRank.submitRankScore(AppStart.tdqq_gdqq, score, (retcode) =>
         {
-            GameControl.GetInstance.ResetRushScroe();
+            GameControl.GetInstance.ResetRushScore();
         });
         UIManager.GetInstance.HideUI(UINameEnum.RushMainUI, null);
-        UIManager.GetInstance.ShowUI(UINameEnum.RollballScore, false, null, new EventDelegate.Callback(ReStart), new EventDelegate.Callback(ReturnMainUI), null, AppStart.tdqq_gdqq, scroe);
+        UIManager.GetInstance.ShowUI(UINameEnum.RollballScore, false, null, new EventDelegate.Callback(ReStart), new EventDelegate.Callback(ReturnMainUI), null, AppStart.tdqq_gdqq, score);
         Debug.Log("tempHistoryScore:" + tempHistoryScore + "  Rush_sphere03:" + WelvaBexRank.getSelfGoods(AppStart.tdqq, 3003) + "  LyGames.isComment():" + LyGames.isComment() + "  LyGames.checkJumpMarket():" + LyGames.checkJumpMarket());
         if (tempHistoryScore == string.Empty && WelvaBexRank.getSelfGoods(AppStart.tdqq, 3003) == 0 && LyGames.isComment() && LyGames.checkJumpMarket())
         {
@@ -456,10 +456,10 @@ public class RushGameControl : MonoBehaviour
     void ShowEndUI()
     {
         Dictionary<String, String> tempDic = new Dictionary<string, string>() { };
-        tempDic.Add("score", GameControl.GetInstance.GetRushScroe().ToString());
+        tempDic.Add("score", GameControl.GetInstance.GetRushScore().ToString());
         LyAnalytics.eventValue("rush_game_score", tempDic, (int)m_StartTime);
         m_StartTime = 0;
-        if (AppStart.isOpenSkd)
+        if (AppStart.isOpenSdk)
         {
             OpenAdResultCallback adResult = (isSuccess) =>
             {
@@ -470,14 +470,14 @@ public class RushGameControl : MonoBehaviour
             };
             LyAds.openAd("level_fail", adResult);
         }
-        string scroe = GameControl.GetInstance.GetRushScroe().ToString();
+        string score = GameControl.GetInstance.GetRushScore().ToString();
         string tempHistoryScore = WelvaBexRank.getSelfInfo(AppStart.tdqq_gdqq).score;
-        WelvaBexRank.submitRankScore(AppStart.tdqq_gdqq, scroe, (retcode) =>
+        WelvaBexRank.submitRankScore(AppStart.tdqq_gdqq, score, (retcode) =>
         {
-            GameControl.GetInstance.ResetRushScroe();
+            GameControl.GetInstance.ResetRushScore();
         });
         UIManager.GetInstance.DestroyAll();
-        UIManager.GetInstance.ShowUI(UINameEnum.RollballScore, false, null, new EventDelegate.Callback(ReStart), new EventDelegate.Callback(ReturnMainUI), null, AppStart.tdqq_gdqq, scroe);
+        UIManager.GetInstance.ShowUI(UINameEnum.RollballScore, false, null, new EventDelegate.Callback(ReStart), new EventDelegate.Callback(ReturnMainUI), null, AppStart.tdqq_gdqq, score);
         Debug.Log("tempHistoryScore:" + tempHistoryScore + "  Rush_sphere03:" + WelvaBexRank.getSelfGoods(AppStart.tdqq, 3003) + "  LyGames.isComment():" + LyGames.isComment() + "  LyGames.checkJumpMarket():" + LyGames.checkJumpMarket());
         if (tempHistoryScore == string.Empty && WelvaBexRank.getSelfGoods(AppStart.tdqq, 3003) == 0 && LyGames.isComment() && LyGames.checkJumpMarket())
         {

@@ -61,7 +61,7 @@ public class RushMainUI : UIBase {
         EventCenter.AddListener<int>(EGameEvent.RUSH_ADDSCORE, ShowScore);
         m_stopBtn.onClick.Add(new EventDelegate(() =>
         {
-            RushGameControl.inistace.Stop(true);
+            RushGameControl.instance.Stop(true);
         }));
     }
 
@@ -107,7 +107,7 @@ public class RushMainUI : UIBase {
 
     void Update()
     {
-        if (m_score != null && !m_score.gameObject.activeSelf && RushGameControl.inistace.IsRun)
+        if (m_score != null && !m_score.gameObject.activeSelf && RushGameControl.instance.IsRun)
         {
             m_score.gameObject.SetActive(true);
         }

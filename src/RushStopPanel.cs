@@ -23,10 +23,10 @@ public class RushStopPanel : UIBase
         ContinueButton.onClick.Add(new EventDelegate(() =>
         {
             UIManager.GetInstance.HideUI(UINameEnum.RushStopPanel);
-            RushGameControl.inistace.Stop(false);
+            RushGameControl.instance.Stop(false);
             UIManager.GetInstance.ShowUI(UINameEnum.ClickToStartGamePanel, false, () =>
             {
-                RushGameControl.inistace.ResumeControl();
+                RushGameControl.instance.ResumeControl();
             });
         }));
 
@@ -34,14 +34,14 @@ public class RushStopPanel : UIBase
         MainButton.onClick.Add(new EventDelegate(() =>
         {
             UIManager.GetInstance.HideUI(UINameEnum.RushStopPanel);
-            RushGameControl.inistace.ReturnMainUI();
+            RushGameControl.instance.ReturnMainUI();
         }));
 
         ResetButton.onClick.Clear();
         ResetButton.onClick.Add(new EventDelegate(() =>
         {
             UIManager.GetInstance.HideUI(UINameEnum.RushStopPanel);
-            RushGameControl.inistace.ReStart();
+            RushGameControl.instance.ReStart();
         }));
     }
 

@@ -91,7 +91,7 @@ public class SettingPanel : UITweenPosPanel {
         }));
 
         m_man.onChange.Add(new EventDelegate(OnManToggle));
-        m_woman.onChange.Add(new EventDelegate(OnWoManToggle));
+        m_woman.onChange.Add(new EventDelegate(OnWomanToggle));
     }
 
     void OnManToggle()
@@ -103,7 +103,7 @@ public class SettingPanel : UITweenPosPanel {
         }
     }
 
-    void OnWoManToggle()
+    void OnWomanToggle()
     {
         if (m_woman.value)
         {

@@ -25,9 +25,9 @@ public class TestData : MonoBehaviour {
     public bool isCreateBarrier;                                  //是否生成障碍物
 
     public CreateGo m_CreateBarrier = new CreateGo();
-    private int battierstartIndex = 0;                               //开始的编号
+    private int barrierstartIndex = 0;                               //开始的编号
 
-    private int battierendIndex = 0;                                 //结束的编号
+    private int barrierendIndex = 0;                                 //结束的编号
 
 
     private CreateRule m_barrierCreateRule;                       //生成规则
@@ -80,18 +80,18 @@ public class TestData : MonoBehaviour {
             }
         }
 
-        RushGameControl.inistace.CanAddSpeed = m_CanAddSpeed;
+        RushGameControl.instance.CanAddSpeed = m_CanAddSpeed;
 
-        battierendIndex = m_CreateBarrier.m_createRuleList.Count;
+        barrierendIndex = m_CreateBarrier.m_createRuleList.Count;
 
         if (m_CreateBarrier != null && m_CreateBarrier.m_createRuleList.Count > 0) {
-            m_barrierCreateRule = m_CreateBarrier.m_createRuleList[battierstartIndex];
+            m_barrierCreateRule = m_CreateBarrier.m_createRuleList[barrierstartIndex];
         }
 
         diamondendIndex = m_CreateDiamond.m_createRuleList.Count;
 
         if (m_CreateDiamond != null && m_CreateDiamond.m_createRuleList.Count > 0) {
-            m_diamondCreateRule = m_CreateDiamond.m_createRuleList[battierstartIndex];
+            m_diamondCreateRule = m_CreateDiamond.m_createRuleList[barrierstartIndex];
         }
 
         StartCoroutine(StartG());
@@ -100,7 +100,7 @@ public class TestData : MonoBehaviour {
 
     IEnumerator StartG() {
         yield return new WaitForSeconds(0.1f);
-        RushGameControl.inistace.StartGame();
+        RushGameControl.instance.StartGame();
     }
 
 
@@ -110,7 +110,7 @@ public class TestData : MonoBehaviour {
             return;
         }
 
-        if (RushGameControl.inistace.m_playerControl == null || RushGameControl.inistace.IsRun == false)
+        if (RushGameControl.instance.m_playerControl == null || RushGameControl.instance.IsRun == false)
         {
             return;
         }
@@ -144,8 +144,8 @@ public class TestData : MonoBehaviour {
             barrierintervalTime += Time.deltaTime;
 
             if (barrierintervalTime >= m_barrierCreateRule.intervalTime) {
-                Debug.Log(RushGameControl.inistace.m_player.transform.position);
-                SavePoint(PointBarrierFileName, RushGameControl.inistace.m_player.transform, m_barrierCreateRule.m_DirList[m_startCount % m_loopCount].bT, m_barrierCreateRule.m_DirList[m_startCount % m_loopCount].dir);
+                Debug.Log(RushGameControl.instance.m_player.transform.position);
+                SavePoint(PointBarrierFileName, RushGameControl.instance.m_player.transform, m_barrierCreateRule.m_DirList[m_startCount % m_loopCount].bT, m_barrierCreateRule.m_DirList[m_startCount % m_loopCount].dir);
 
                 m_startCount++;
                 barrierintervalTime = 0;
@@ -154,10 +154,10 @@ public class TestData : MonoBehaviour {
 
 
         if (barriertimer >= m_barrierCreateRule.endTime) {
-            battierstartIndex++;
+            barrierstartIndex++;
             m_startCount = 0;
-            if (battierstartIndex < battierendIndex) {
-                m_barrierCreateRule = m_CreateBarrier.m_createRuleList[battierstartIndex];
+            if (barrierstartIndex < barrierendIndex) {
+                m_barrierCreateRule = m_CreateBarrier.m_createRuleList[barrierstartIndex];
             }
             else
             {
@@ -184,7 +184,7 @@ public class TestData : MonoBehaviour {
 
             if (diamondintervalTime >= m_diamondCreateRule.intervalTime)
             {
-                SavePoint(PointDiamondFileName, RushGameControl.inistace.m_player.transform, m_diamondCreateRule.m_DirList[m_diamondStartCount  % m_loopCount].bT, m_diamondCreateRule.m_DirList[m_diamondStartCount  % m_loopCount].dir);
+                SavePoint(PointDiamondFileName, RushGameControl.instance.m_player.transform, m_diamondCreateRule.m_DirList[m_diamondStartCount  % m_loopCount].bT, m_diamondCreateRule.m_DirList[m_diamondStartCount  % m_loopCount].dir);
 
                 m_diamondStartCount++;
                 diamondintervalTime = 0;

@@ -31,7 +31,7 @@ public abstract class UIBase :MonoBehaviour,IInitialize
     /// <summary>
     /// 延时关闭
     /// </summary>
-    protected float m_deletyTime;
+    protected float m_delayTime;
 
     /// <summary>
     /// 显示完成回调函数
@@ -108,7 +108,7 @@ public abstract class UIBase :MonoBehaviour,IInitialize
     /// <summary>
     /// 关闭当前UI
     /// </summary>
-    public virtual void Hide(HideCB hideCB = null, float deletyTime = 0)
+    public virtual void Hide(HideCB hideCB = null, float delayTime = 0)
     {
         //检测是否隐藏，如果隐藏，则不执行操作
         if (!m_isShow)
@@ -126,15 +126,15 @@ public abstract class UIBase :MonoBehaviour,IInitialize
 
         m_hideCB = hideCB;
 
-        m_deletyTime = deletyTime;
+        m_delayTime = delayTime;
     }
 
-    public virtual void Hide(HideCB hideCB, float deletyTime, params object[] args)
+    public virtual void Hide(HideCB hideCB, float delayTime, params object[] args)
     {
-        Hide(hideCB, deletyTime);
+        Hide(hideCB, delayTime);
     }
 
-    public virtual void DestorySelf()
+    public virtual void DestroySelf()
     {
         UnRegistEvent();
         Destroy(m_gameObject);

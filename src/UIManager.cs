@@ -8,7 +8,7 @@ public class UIManager : MonoSingleton<UIManager>,IInitialize {
 
     public void Initialize()
     {
-        m_destoryList = new List<UINameEnum>();
+        m_destroyList = new List<UINameEnum>();
         m_uiBaseDic = new Dictionary<UINameEnum, UIBase>();
         m_uiBasePath = new Dictionary<UINameEnum, string>()
         {
@@ -47,7 +47,7 @@ public class UIManager : MonoSingleton<UIManager>,IInitialize {
     /// <summary>
     /// 存放需要销毁的uibase
     /// </summary>
-    private List<UINameEnum> m_destoryList;
+    private List<UINameEnum> m_destroyList;
 
 
     /// <summary>
@@ -194,16 +194,16 @@ public class UIManager : MonoSingleton<UIManager>,IInitialize {
         {
             if (!item.Value.IsResident)
             {
-                item.Value.DestorySelf();
-                m_destoryList.Add(item.Key);
+                item.Value.DestroySelf();
+                m_destroyList.Add(item.Key);
             }
         }
 
-        for (int i = 0; i < m_destoryList.Count; i++)
+        for (int i = 0; i < m_destroyList.Count; i++)
         {
-            m_uiBaseDic.Remove(m_destoryList[i]);
+            m_uiBaseDic.Remove(m_destroyList[i]);
         }
-        m_destoryList.Clear();
+        m_destroyList.Clear();
     }
 
     /// <summary>

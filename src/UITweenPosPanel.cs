@@ -25,7 +25,7 @@ public class UITweenPosPanel : UIBase
         this.m_tweenPosition.from = from;
         this.m_tweenPosition.to = to;
         this.m_tweenPosition.duration = duration;
-        this.m_deletyTime = duration;
+        this.m_delayTime = duration;
         this.m_startTime = 0;
         this.m_tweenPosition.enabled = true;
         this.m_tweenPosition.ResetToBeginning();
@@ -42,7 +42,7 @@ public class UITweenPosPanel : UIBase
         }
     }
 
-    public override void Hide(HideCB hideCB, float deletyTime, params object[] args)
+    public override void Hide(HideCB hideCB, float delayTime, params object[] args)
     {
         this.PlayAnimation((Vector3) args[0], (Vector3) args[1], (float) args[2],false);
         m_hideCB += hideCB;
@@ -54,7 +54,7 @@ public class UITweenPosPanel : UIBase
         {
             m_startTime += Time.deltaTime;
 
-            if (m_startTime >= m_deletyTime)
+            if (m_startTime >= m_delayTime)
             {
                 m_hideCB();
                 m_hideCB = null;
