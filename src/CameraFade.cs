@@ -14,7 +14,7 @@ public class CameraFade
     private Vector3 m_startAngle = Vector3.zero;
     private Tweener tween;
 
-    public CameraFade(GameObject camera,GameObject player,float a,float b,float c)
+    public CameraFade(GameObject camera,GameObject player,float innerStrength,float outerStrength,float boostStrength)
     {
         this.m_camera = camera;
         this.m_player = player;
@@ -25,9 +25,9 @@ public class CameraFade
         {
             m_glow11.enabled = true;
         }
-        m_glow11.settings.innerStrength = a;
-        m_glow11.settings.outerStrength = b;
-        m_glow11.settings.boostStrength = c;
+        m_glow11.settings.innerStrength = innerStrength;
+        m_glow11.settings.outerStrength = outerStrength;
+        m_glow11.settings.boostStrength = boostStrength;
         CameraFadeout(0);
     }
 

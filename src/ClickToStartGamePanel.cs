@@ -6,12 +6,12 @@ public class ClickToStartGamePanel : UIBase
     private UIButton m_bgBtn;
     private GameObject m_lab;
     private UILabel m_countdown;
-    private GameObject m_cutdown;
+    private GameObject m_countdownAudio;
 
     public override void Start()
     {
         base.Start();
-        m_cutdown = Resources.Load("Prefabs/Road/countdownAudio") as GameObject;
+        m_countdownAudio = Resources.Load("Prefabs/Road/countdownAudio") as GameObject;
     }
 
     public override void Show(bool isResident)
@@ -22,7 +22,7 @@ public class ClickToStartGamePanel : UIBase
         {
             m_bgBtn.onClick.Clear();
             m_lab.SetActive(false);
-            StartCoroutine(CutDown());
+            StartCoroutine(CountDown());
         })));
     }
 
@@ -39,7 +39,7 @@ public class ClickToStartGamePanel : UIBase
         base.Show(isResident, showCB);
         m_lab.SetActive(false);
         m_bgBtn.onClick.Clear();
-        StartCoroutine(CutDown());
+        StartCoroutine(CountDown());
     }
 
     public override void Initialize()
@@ -50,12 +50,12 @@ public class ClickToStartGamePanel : UIBase
         
     }
 
-    private IEnumerator CutDown()
+    private IEnumerator CountDown()
     {
         int num = 3;
         m_countdown.text = num.ToString();
         m_countdown.transform.gameObject.SetActive(true);
-        GameObject temp = Instantiate(m_cutdown);
+        GameObject temp = Instantiate(m_countdownAudio);
         m_countdown.fontSize = 250;
         for (int i = 0; i < num; i++)
         {

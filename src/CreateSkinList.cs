@@ -29,12 +29,12 @@ public class CreateSkinList : MonoBehaviour
             string condition = null;
             if (m_game == Game.rush)
             {
-               isSelect = GameControl.GetInstance.GetRushSkinName(GameControl.GetInstance.m_rushSkinName).Split('_')[1] == m_RushSkinConfig.m_SkinNameList[i].name;
+               isSelect = GameControl.GetInstance.GetRushSkinName(GameControl.GetInstance.m_rushSkinID).Split('_')[1] == m_RushSkinConfig.m_SkinNameList[i].name;
                isLock = welvabex.WelvaBexRank.getSelfGoods(AppStart.tdqq, GameControl.GetInstance.GetRushSkinID(m_RushSkinConfig.m_SkinNameList[i].name)) == 0;
                 condition = GameControl.GetInstance.GetRushSkinCondition(m_RushSkinConfig.m_SkinNameList[i].name);
             }else
             {
-                isSelect = GameControl.GetInstance.GetJumpSkinName(GameControl.GetInstance.m_lxtySkinName).Split('_')[1] == m_RushSkinConfig.m_SkinNameList[i].name;
+                isSelect = GameControl.GetInstance.GetJumpSkinName(GameControl.GetInstance.m_lxtySkinID).Split('_')[1] == m_RushSkinConfig.m_SkinNameList[i].name;
                 isLock = welvabex.WelvaBexRank.getSelfGoods(AppStart.tdqq, GameControl.GetInstance.GetJumpSkinID(m_RushSkinConfig.m_SkinNameList[i].name)) == 0;
                 condition = GameControl.GetInstance.GetJumpSkinCondition(m_RushSkinConfig.m_SkinNameList[i].name);
             }

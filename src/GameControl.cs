@@ -67,8 +67,8 @@ public class GameControl : MonoSingleton<GameControl>, IInitialize
 
     #region GUDIP
 
-    public int m_rushSkinName = 3000;
-    public int m_lxtySkinName = 2000;
+    public int m_rushSkinID = 3000;
+    public int m_lxtySkinID = 2000;
     private Material m_curRushSkin;
     public SkinClass m_curRushSkinClass;
     public Material CurRushSkin
@@ -297,18 +297,18 @@ public class GameControl : MonoSingleton<GameControl>, IInitialize
     public void Initialize()
     {
         m_RushScore = 0;
-        m_curRushSkin = GetRushNormalSkin(ref m_rushSkinName);
+        m_curRushSkin = GetRushNormalSkin(ref m_rushSkinID);
         EventCenter.AddListener<string>(EGameEvent.RUSH_CHANGSKIN, SkinRushChange);
-        m_curLxtySkin = GetLxtyNormalSkin(ref m_lxtySkinName);
+        m_curLxtySkin = GetLxtyNormalSkin(ref m_lxtySkinID);
         EventCenter.AddListener<string>(EGameEvent.LXTY_CHANGSKIN,SkinLxtyChange);
     }
 
     private void SkinRushChange(string name)
     {
-        m_rushSkinName = GetRushSkinID(name);
-        Debug.Log("SkinRushChange:" + m_rushSkinName);
+        m_rushSkinID = GetRushSkinID(name);
+        Debug.Log("SkinRushChange:" + m_rushSkinID);
         string path = "Skin/Rush/" + name;
-        welvabex.WelvaBexRank.setSelfGoods(AppStart.tdqq, RushSkin, m_rushSkinName);
+        welvabex.WelvaBexRank.setSelfGoods(AppStart.tdqq, RushSkin, m_rushSkinID);
         Debug.Log("GetFuWuQi:" + welvabex.WelvaBexRank.getSelfGoods(AppStart.tdqq, RushSkin));
         Material skinMat = Resources.Load<Material>(path);
         if (skinMat == null)
@@ -330,10 +330,10 @@ public class GameControl : MonoSingleton<GameControl>, IInitialize
 
     private void SkinLxtyChange(string name)
     {
-        m_lxtySkinName = GetJumpSkinID(name);
+        m_lxtySkinID = GetJumpSkinID(name);
 
         string path = "Skin/Jump/" + name;
-        welvabex.WelvaBexRank.setSelfGoods(AppStart.tdqq, LxtySkin, m_lxtySkinName);
+        welvabex.WelvaBexRank.setSelfGoods(AppStart.tdqq, LxtySkin, m_lxtySkinID);
         Material skinMat = Resources.Load<Material>(path);
         if (skinMat == null)
         {
@@ -342,30 +342,30 @@ public class GameControl : MonoSingleton<GameControl>, IInitialize
         m_curLxtySkin = skinMat;
     }
 
-    private Material GetRushNormalSkin(ref int name)
+    private Material GetRushNormalSkin(ref int id)
     {
         RushSkinConfig = Resources.Load("DataConfig/RushSkinConfig") as RushSkinConfig;
-        string fuwuqiKey = null;
-        Debug.Log(name);
-        name = welvabex.WelvaBexRank.getSelfGoods(AppStart.tdqq, RushSkin);
-        Debug.Log(name);
-        if (name == 0)
+        string path = null;
+        Debug.Log(id);
+        id = welvabex.WelvaBexRank.getSelfGoods(AppStart.tdqq, RushSkin);
+        Debug.Log(id);
+        if (id == 0)
         {
-            name = Rush_sphere00;
+            id = Rush_sphere00;
         }
-        string[] sht = GetRushSkinName(name).Split('_');
-        string path = sht[1];
+        string[] sht = GetRushSkinName(id).Split('_');
+        string name = sht[1];
 
-        fuwuqiKey = "Skin/Rush/" + path;
-        Debug.Log(fuwuqiKey);
-        Material skinMat = Resources.Load<Material>(fuwuqiKey);
+        path = "Skin/Rush/" + name;
+        Debug.Log(path);
+        Material skinMat = Resources.Load<Material>(path);
         if (skinMat == null)
         {
-            Debug.LogError(fuwuqiKey + "   路径为空");
+            Debug.LogError(path + "   路径为空");
         }
         for (int i = 0; i < RushSkinConfig.m_SkinNameList.Count; i++)
         {
-            if (RushSkinConfig.m_SkinNameList[i].name == path)
+            if (RushSkinConfig.m_SkinNameList[i].name == name)
             {
                 m_curRushSkinClass = RushSkinConfig.m_SkinNameList[i];
                 break;
@@ -374,20 +374,20 @@ public class GameControl : MonoSingleton<GameControl>, IInitialize
         return skinMat;
     }
 
-    private Material GetLxtyNormalSkin(ref int name)
+    private Material GetLxtyNormalSkin(ref int id)
     {
-        string fuwuqiKey = null;
-        name = welvabex.WelvaBexRank.getSelfGoods(AppStart.tdqq, LxtySkin);
-        if (name == 0)
+        string path = null;
+        id = welvabex.WelvaBexRank.getSelfGoods(AppStart.tdqq, LxtySkin);
+        if (id == 0)
         {
-            name = Jump_sphere00;
+            id = Jump_sphere00;
         }
-        string path = GetJumpSkinName(name).Split('_')[1];
-        fuwuqiKey = "Skin/Jump/" + path;
-        Material skinMat = Resources.Load<Material>(fuwuqiKey);
+        string name = GetJumpSkinName(id).Split('_')[1];
+        path = "Skin/Jump/" + name;
+        Material skinMat = Resources.Load<Material>(path);
         if (skinMat == null)
         {
-            Debug.LogError(fuwuqiKey + "   路径为空");
+            Debug.LogError(path + "   路径为空");
         }
         return skinMat;
     }

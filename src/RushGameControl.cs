@@ -349,8 +349,8 @@ public class RushGameControl : MonoBehaviour
         tempEffect.transform.rotation = m_player.transform.rotation;
         GameObject.Destroy(tempEffect, 5);
 
-        int repreSphere04 = WelvaBexRank.getSelfGoods(AppStart.tdqq, 1001);
-        if (repreSphere04 >= 50 && m_canFuHuo == true)
+        int diamond = WelvaBexRank.getSelfGoods(AppStart.tdqq, 1001);
+        if (diamond >= 50 && m_canFuHuo == true)
         {
             StartCoroutine(ShowFuHuoUI());
         }

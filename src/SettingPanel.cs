@@ -62,11 +62,11 @@ public class SettingPanel : UITweenPosPanel {
                     m_Input.value = null;
                     return;
                 }
-                GameUserInfo m_info = new GameUserInfo();
-                m_info.user_name = m_Input.value;
-                m_info.sex = m_man.value ? 0 : 1;
-                m_info.head_id = m_man.value ? "0" : "1";
-                WelvaBexRank.submitUserInfo(AppStart.tdqq, m_info, (retcode) => {
+                GameUserInfo info = new GameUserInfo();
+                info.user_name = m_Input.value;
+                info.sex = m_man.value ? 0 : 1;
+                info.head_id = m_man.value ? "0" : "1";
+                WelvaBexRank.submitUserInfo(AppStart.tdqq, info, (retcode) => {
                     if (retcode == WelvaBexRank.SubmitUserInfoCallback_retcode.RET_SUCCESS)
                     {
                         Debug.Log("提交成功");
