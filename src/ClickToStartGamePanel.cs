@@ -82,7 +82,7 @@ public class ClickToStartGamePanel : UIBase
         {
             RushGameControl.instance.StartGame();
             RushGameControl.instance.m_ready = true;
-            if (welvabex.WelvaBexRank.getSelfGoods(AppStart.tdqq, 4567, 0) == 1)
+            if (welvabex.WelvaBexRank.getSelfGoods(AppStart.tdqq, GameControl.RushXSYD, 0) == 1)
             {
                 m_countdown.gameObject.SetActive(false);
                 MonoSingleton<UIManager>.GetInstance.HideUI(UINameEnum.ClickToStartGamePanel, null);
@@ -92,7 +92,7 @@ public class ClickToStartGamePanel : UIBase
                 RushGameControl.instance.m_clickState = true;
                 m_countdown.text = string.Empty;
                 yield return new WaitForSeconds(1);
-                welvabex.WelvaBexRank.setSelfGoods(AppStart.tdqq, 4567, 1);
+                welvabex.WelvaBexRank.setSelfGoods(AppStart.tdqq, GameControl.RushXSYD, 1);
                 m_countdown.text = "点击屏幕左右移动来躲避障碍物";
                 m_countdown.fontSize = 50;
                 TweenScale scale = m_countdown.gameObject.AddComponent<TweenScale>();

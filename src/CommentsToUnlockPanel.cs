@@ -34,7 +34,7 @@ public class CommentsToUnlockPanel : UIBase
         Debug.Log("GoToMarket");
         welvabex.LyGames.openComment(delegate ()
         {
-            MonoSingleton<UIManager>.GetInstance.ShowUI(UINameEnum.UnLockSkinPanel, false, null, "rush", 3003);
+            MonoSingleton<UIManager>.GetInstance.ShowUI(UINameEnum.UnLockSkinPanel, false, null, "rush", GameControl.Rush_sphere03);
             MonoSingleton<UIManager>.GetInstance.HideUI(UINameEnum.CommentsToUnlockPanel);
         });
     }

@@ -67,8 +67,8 @@ public class GameControl : MonoSingleton<GameControl>, IInitialize
 
     #region GUDIP
 
-    public int m_rushSkinID = 3000;
-    public int m_lxtySkinID = 2000;
+    public int m_rushSkinID = Rush_sphere00;
+    public int m_lxtySkinID = Jump_sphere00;
     private Material m_curRushSkin;
     public SkinClass m_curRushSkinClass;
     public Material CurRushSkin

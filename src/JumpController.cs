@@ -359,7 +359,7 @@ public class JumpController : CSharpSingleton<JumpController>, IInitialize
 			if (curUnlockType == UnlockScoreType.Lock_normal)
 			{
 				curUnlockType = UnlockScoreType.Lock_100;
-				UnlockSkin(2001); //id为2001的皮肤
+				UnlockSkin(GameControl.Jump_sphere01); //id为2001的皮肤
 			}
 		}
 		else if (_num < 5000)
@@ -367,7 +367,7 @@ public class JumpController : CSharpSingleton<JumpController>, IInitialize
 			if (curUnlockType == UnlockScoreType.Lock_100)
 			{
 				curUnlockType = UnlockScoreType.Lock_1000;
-				UnlockSkin(2002);
+				UnlockSkin(GameControl.Jump_sphere02);
 			}
 		}
 		else if (_num < 10000)
@@ -375,7 +375,7 @@ public class JumpController : CSharpSingleton<JumpController>, IInitialize
 			if (curUnlockType == UnlockScoreType.Lock_1000)
 			{
 				curUnlockType = UnlockScoreType.Lock_5000;
-				UnlockSkin(2003);
+				UnlockSkin(GameControl.Jump_sphere03);
 			}
 		}
 		else if (_num < 20000)
@@ -383,7 +383,7 @@ public class JumpController : CSharpSingleton<JumpController>, IInitialize
 			if (curUnlockType == UnlockScoreType.Lock_5000)
 			{
 				curUnlockType = UnlockScoreType.Lock_10000;
-				UnlockSkin(2004);
+				UnlockSkin(GameControl.Jump_sphere04);
 			}
 		}
 		else
@@ -391,7 +391,7 @@ public class JumpController : CSharpSingleton<JumpController>, IInitialize
 			if (curUnlockType == UnlockScoreType.Lock_10000)
 			{
 				curUnlockType = UnlockScoreType.Lock_20000;
-				UnlockSkin(2005);
+				UnlockSkin(GameControl.Jump_sphere05);
 			}
 		}
 

@@ -37,7 +37,7 @@ public class RollballStop : UIBase
             highScore_t.text = "[b]最高分:[-] 0";
         }
 
-        if (WelvaBexRank.getSelfGoods(AppStart.tdqq, 7890, 0) == 0)
+        if (WelvaBexRank.getSelfGoods(AppStart.tdqq, GameControl.LxtyXSYD, 0) == 0)
         {
             ShowTip();
         }
@@ -113,7 +113,7 @@ public class RollballStop : UIBase
     //设置key值
     public void SetKey()
     {
-        WelvaBexRank.setSelfGoods(AppStart.tdqq, 7890, 1);
+        WelvaBexRank.setSelfGoods(AppStart.tdqq, GameControl.LxtyXSYD, 1);
     }
     //设置得分
     private void OnEnable()

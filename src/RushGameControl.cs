@@ -443,8 +443,8 @@ public class RushGameControl : MonoBehaviour
         });
         UIManager.GetInstance.HideUI(UINameEnum.RushMainUI, null);
         UIManager.GetInstance.ShowUI(UINameEnum.RollballScore, false, null, new EventDelegate.Callback(ReStart), new EventDelegate.Callback(ReturnMainUI), null, AppStart.tdqq_gdqq, score);
-        Debug.Log("tempHistoryScore:" + tempHistoryScore + "  Rush_sphere03:" + WelvaBexRank.getSelfGoods(AppStart.tdqq, 3003) + "  LyGames.isComment():" + LyGames.isComment() + "  LyGames.checkJumpMarket():" + LyGames.checkJumpMarket());
-        if (tempHistoryScore == string.Empty && WelvaBexRank.getSelfGoods(AppStart.tdqq, 3003) == 0 && LyGames.isComment() && LyGames.checkJumpMarket())
+        Debug.Log("tempHistoryScore:" + tempHistoryScore + "  Rush_sphere03:" + WelvaBexRank.getSelfGoods(AppStart.tdqq, GameControl.Rush_sphere03) + "  LyGames.isComment():" + LyGames.isComment() + "  LyGames.checkJumpMarket():" + LyGames.checkJumpMarket());
+        if (tempHistoryScore == string.Empty && WelvaBexRank.getSelfGoods(AppStart.tdqq, GameControl.Rush_sphere03) == 0 && LyGames.isComment() && LyGames.checkJumpMarket())
         {
             UIManager.GetInstance.ShowUI(UINameEnum.CommentsToUnlockPanel, false);
         }
@@ -478,8 +478,8 @@ public class RushGameControl : MonoBehaviour
         });
         UIManager.GetInstance.DestroyAll();
         UIManager.GetInstance.ShowUI(UINameEnum.RollballScore, false, null, new EventDelegate.Callback(ReStart), new EventDelegate.Callback(ReturnMainUI), null, AppStart.tdqq_gdqq, score);
-        Debug.Log("tempHistoryScore:" + tempHistoryScore + "  Rush_sphere03:" + WelvaBexRank.getSelfGoods(AppStart.tdqq, 3003) + "  LyGames.isComment():" + LyGames.isComment() + "  LyGames.checkJumpMarket():" + LyGames.checkJumpMarket());
-        if (tempHistoryScore == string.Empty && WelvaBexRank.getSelfGoods(AppStart.tdqq, 3003) == 0 && LyGames.isComment() && LyGames.checkJumpMarket())
+        Debug.Log("tempHistoryScore:" + tempHistoryScore + "  Rush_sphere03:" + WelvaBexRank.getSelfGoods(AppStart.tdqq, GameControl.Rush_sphere03) + "  LyGames.isComment():" + LyGames.isComment() + "  LyGames.checkJumpMarket():" + LyGames.checkJumpMarket());
+        if (tempHistoryScore == string.Empty && WelvaBexRank.getSelfGoods(AppStart.tdqq, GameControl.Rush_sphere03) == 0 && LyGames.isComment() && LyGames.checkJumpMarket())
         {
             UIManager.GetInstance.ShowUI(UINameEnum.CommentsToUnlockPanel, false);
         }

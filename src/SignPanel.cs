@@ -90,7 +90,7 @@ public class SignPanel : UITweenPosPanel {
                                 break;
                         }
                         if (GameSign.getSignNum(AppStart.tdqq) >= 2)
-                            UIManager.GetInstance.ShowUI(UINameEnum.UnLockSkinPanel, false, null, "rush", 3005);
+                            UIManager.GetInstance.ShowUI(UINameEnum.UnLockSkinPanel, false, null, "rush", GameControl.Rush_sphere05);
                     });
                     EventCenter.Broadcast(EGameEvent.UIMAIN_GETMONRY);
                     m_signeLines[i].SetEffectGet();
