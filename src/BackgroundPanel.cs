@@ -69,8 +69,7 @@ public class BackgroundPanel : UIBase
         this.promoButton.onClick.Add(new EventDelegate(delegate ()
         {
             Dictionary<string, string> dictionary = new Dictionary<string, string>();
-            bool flag2 = LyGames.openPromotApp();
-            if (flag2)
+            if (LyGames.openPromotApp())
             {
                 dictionary.Add("success", "1");
             }
@@ -87,8 +86,7 @@ public class BackgroundPanel : UIBase
         this.videoShareBtn.onClick.Add(new EventDelegate(delegate ()
         {
             Dictionary<string, string> dictionary = new Dictionary<string, string>();
-            bool flag2 = LyGames.openWhShare();
-            if (flag2)
+            if (LyGames.openWhShare())
             {
                 dictionary.Add("success", "1");
             }
@@ -155,7 +153,7 @@ public class BackgroundPanel : UIBase
         this.m_shouldMinLineSpace = (this.m_width - this.m_shouldMaxLineSpace) / 4.0;
         this.m_MainTabPageSwitch = new MainTabPageSwitch(new Vector3(-(float)this.m_width, 0f, 0f), new Vector3((float)this.m_width, 0f, 0f));
         this.InitTabPos(1);
-        EventCenter.AddListener(EGameEvent.UIMAIN_GETMONRY, new Callback(this.AddMoney));
+        EventCenter.AddListener(EGameEvent.UIMAIN_GETMONRY, this.AddMoney);
     }
 
     public override void Start()
@@ -351,11 +349,11 @@ public class BackgroundPanel : UIBase
 
     public override void RegistEvent()
     {
-        this.m_signButton.onClick.Add(new EventDelegate(new EventDelegate.Callback(this.OnsignToggleValueChange)));
-        this.m_rankingButton.onClick.Add(new EventDelegate(new EventDelegate.Callback(this.OnrankToggleValueChange)));
-        this.m_skinButton.onClick.Add(new EventDelegate(new EventDelegate.Callback(this.OnskinToggleValueChange)));
-        this.m_helpButton.onClick.Add(new EventDelegate(new EventDelegate.Callback(this.OnhelpToggleValueChange)));
-        this.m_setButton.onClick.Add(new EventDelegate(new EventDelegate.Callback(this.OnsetToggleValueChange)));
+        this.m_signButton.onClick.Add(new EventDelegate(this.OnsignToggleValueChange));
+        this.m_rankingButton.onClick.Add(new EventDelegate(this.OnrankToggleValueChange));
+        this.m_skinButton.onClick.Add(new EventDelegate(this.OnskinToggleValueChange));
+        this.m_helpButton.onClick.Add(new EventDelegate(this.OnhelpToggleValueChange));
+        this.m_setButton.onClick.Add(new EventDelegate(this.OnsetToggleValueChange));
         this.m_startjumpButton.onClick.Add(new EventDelegate(delegate
         {
             if (AppStart.isOpenSdk)
@@ -385,7 +383,7 @@ public class BackgroundPanel : UIBase
             MonoSingleton<UIManager>.GetInstance.DestroyAll();
             MonoSingleton<UIManager>.GetInstance.ShowUI(UINameEnum.LoadingPanel, false, null, "RushScene");
         }));
-        EventCenter.AddListener(EGameEvent.UIMAIN_TAB_NOSELECT, new Callback(this.ResetPosition));
+        EventCenter.AddListener(EGameEvent.UIMAIN_TAB_NOSELECT, this.ResetPosition);
     }
 
     public void OnsignToggleValueChange()
@@ -480,8 +478,8 @@ public class BackgroundPanel : UIBase
 
     private void OnDestroy()
     {
-        EventCenter.RemoveListener(EGameEvent.UIMAIN_TAB_NOSELECT, new Callback(this.ResetPosition));
-        EventCenter.RemoveListener(EGameEvent.UIMAIN_GETMONRY, new Callback(this.AddMoney));
+        EventCenter.RemoveListener(EGameEvent.UIMAIN_TAB_NOSELECT, this.ResetPosition);
+        EventCenter.RemoveListener(EGameEvent.UIMAIN_GETMONRY, this.AddMoney);
     }
 
     private void AddMoney()

@@ -72,9 +72,6 @@ public class BallJump : MonoBehaviour
     {
         // 跳跃次数发生改变
         jumpNum = 0;
-        // 跳板速度与小球速度大小改变
-        float speed = 2.8f;
-        float jumpFoece = _force - speed;
         Debug.Log("速度" + rig.velocity.y);
 
         // 跳板高度远大于小球，小球距离跳板小于一定值的时候不能改变力。只为了解决反弹的现象

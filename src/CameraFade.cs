@@ -69,7 +69,7 @@ public class CameraFade
             return m_glow11.settings.innerStrength;
         }, value => {
             m_glow11.settings.innerStrength = value;
-        }, (float)1, time); 
+        }, 1f, time); 
     }
 
     public void CameraFadeout(float time)
@@ -79,6 +79,6 @@ public class CameraFade
             return m_glow11.settings.innerStrength;
         }, value => {
             m_glow11.settings.innerStrength = value;
-        }, (float)0, time);
+        }, 0f, time);
     }
 }

@@ -18,12 +18,12 @@ public class ClickToStartGamePanel : UIBase
     {
         base.Show(isResident);
         this.m_bgBtn.onClick.Clear();
-        m_bgBtn.onClick.Add(new EventDelegate(new EventDelegate.Callback(delegate
+        m_bgBtn.onClick.Add(new EventDelegate(delegate
         {
             m_bgBtn.onClick.Clear();
             m_lab.SetActive(false);
             StartCoroutine(CountDown());
-        })));
+        }));
     }
 
     public override void Show(bool isResident, ShowCB showCB)
@@ -54,7 +54,7 @@ public class ClickToStartGamePanel : UIBase
     {
         int num = 3;
         m_countdown.text = num.ToString();
-        m_countdown.transform.gameObject.SetActive(true);
+        m_countdown.gameObject.SetActive(true);
         GameObject temp = Instantiate(m_countdownAudio);
         m_countdown.fontSize = 250;
         for (int i = 0; i < num; i++)
@@ -106,7 +106,7 @@ public class ClickToStartGamePanel : UIBase
                 yield return new WaitForSeconds(5);
                 scale.enabled = false;
                 alpha.enabled = false;
-                m_countdown.GetComponent<UILabel>().color = new Color(1, 1,1,1);
+                m_countdown.color = new Color(1, 1,1,1);
                 m_countdown.transform.localScale = new Vector3(1,1,1);
                 m_countdown.gameObject.SetActive(false);
                 RushGameControl.instance.m_clickState = false;

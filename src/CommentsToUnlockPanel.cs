@@ -13,11 +13,11 @@ public class CommentsToUnlockPanel : UIBase
 
     public override void RegistEvent()
     {
-        this.m_goToMaskBtn.onClick.Add(new EventDelegate(new EventDelegate.Callback(this.GoToMarket)));
-        m_closeBtn.onClick.Add(new EventDelegate(new EventDelegate.Callback(delegate()
+        this.m_goToMaskBtn.onClick.Add(new EventDelegate(this.GoToMarket));
+        m_closeBtn.onClick.Add(new EventDelegate(delegate()
         {
             MonoSingleton<UIManager>.GetInstance.HideUI(UINameEnum.CommentsToUnlockPanel);
-        })));
+        }));
     }
 
     public override void UnInitialize()

@@ -345,7 +345,6 @@ public class GameControl : MonoSingleton<GameControl>, IInitialize
     private Material GetRushNormalSkin(ref int id)
     {
         RushSkinConfig = Resources.Load("DataConfig/RushSkinConfig") as RushSkinConfig;
-        string path = null;
         Debug.Log(id);
         id = welvabex.WelvaBexRank.getSelfGoods(AppStart.tdqq, RushSkin);
         Debug.Log(id);
@@ -353,10 +352,9 @@ public class GameControl : MonoSingleton<GameControl>, IInitialize
         {
             id = Rush_sphere00;
         }
-        string[] sht = GetRushSkinName(id).Split('_');
-        string name = sht[1];
+        string name = GetRushSkinName(id).Split('_')[1];
 
-        path = "Skin/Rush/" + name;
+        string path = "Skin/Rush/" + name;
         Debug.Log(path);
         Material skinMat = Resources.Load<Material>(path);
         if (skinMat == null)
@@ -376,14 +374,13 @@ public class GameControl : MonoSingleton<GameControl>, IInitialize
 
     private Material GetLxtyNormalSkin(ref int id)
     {
-        string path = null;
         id = welvabex.WelvaBexRank.getSelfGoods(AppStart.tdqq, LxtySkin);
         if (id == 0)
         {
             id = Jump_sphere00;
         }
         string name = GetJumpSkinName(id).Split('_')[1];
-        path = "Skin/Jump/" + name;
+        string path = "Skin/Jump/" + name;
         Material skinMat = Resources.Load<Material>(path);
         if (skinMat == null)
         {

@@ -92,7 +92,6 @@ public class HelixCreate : MonoBehaviour {
         clone.transform.parent = JumpController.GetInstance.helixParent;
         clone.transform.localRotation = Quaternion.identity;
         JumpController.GetInstance.CalculateHelixCount();
-        path = null;
         CameraMove.GetComponent<CameraMove>().Camspeed = CameraMoveSpeed;
         JumpController.GetInstance.ResetExistIndexs();
         JumpController.GetInstance.CheckHelixNum();

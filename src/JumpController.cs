@@ -409,8 +409,7 @@ public class JumpController : CSharpSingleton<JumpController>, IInitialize
 	//----------随机显示分值--------------
 	private string GetTip(string[] tips)
 	{
-		int length = tips.Length;
-		return tips[UnityEngine.Random.Range(0, length)];
+		return tips[UnityEngine.Random.Range(0, tips.Length)];
 	}
 
 

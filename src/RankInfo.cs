@@ -52,7 +52,7 @@ public class RankInfo : MonoBehaviour
             int num = m_GameRankUserInfos.Count < 15 ? m_GameRankUserInfos.Count : 15;
             for (int i = 0; i < num; i++)
             {
-                GameObject go = GameObject.Instantiate(m_inst, grid.transform) as GameObject;
+                GameObject go = GameObject.Instantiate(m_inst, grid.transform);
                 go.name = i.ToString();
                 go.SetActive(true);
             }

@@ -76,13 +76,9 @@ public class RoadCreate
     /// <returns></returns>
     private string RandomRoadName()
     {
-        string name = string.Empty;
-
         int roadCount = this.m_RoadConfig.roadNameList.Count;
         int index = Random.Range(0, roadCount);
 
-        name = m_RoadConfig.roadNameList[index];
-
-        return name;
+        return m_RoadConfig.roadNameList[index];
     }
 }

@@ -217,7 +217,6 @@ public class RushGameControl : MonoBehaviour
     void GetMaterial()
     {
         m_playerMaterials = m_player.GetComponentInChildren<Renderer>().material;
-        Transform moveObj = m_curRoad.transform.Find("Generator/Create Mesh");
         m_meshRenders = m_curRoad.transform.Find("Generator/Create Mesh").GetComponentsInChildren<Renderer>();
         m_Hue = UnityEngine.Random.Range(0, 360);
         m_addTime = m_PollingTime / 360;
@@ -344,7 +343,7 @@ public class RushGameControl : MonoBehaviour
         m_PlayerMove.StopMove();
         m_PlayerRotation.StopRotation();
         m_PlayerMove.Die();
-        GameObject tempEffect = GameObject.Instantiate(m_dieEffect, m_player.transform.position, Quaternion.identity) as GameObject;
+        GameObject tempEffect = GameObject.Instantiate(m_dieEffect, m_player.transform.position, Quaternion.identity);
         tempEffect.transform.position = m_player.transform.Find("Control").position;
         tempEffect.transform.rotation = m_player.transform.rotation;
         GameObject.Destroy(tempEffect, 5);

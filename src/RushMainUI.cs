@@ -13,8 +13,7 @@ public class RushMainUI : UIBase {
 
     public RushMainUI()
     {
-        List<string> str = new List<string>() { "膜拜大神!", "厉害了！", "666！" };
-        m_TipString = str;
+        m_TipString = new List<string>() { "膜拜大神!", "厉害了！", "666！" };
     }
     public override void Initialize()
     {
